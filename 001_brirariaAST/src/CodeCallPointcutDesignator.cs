@@ -1,0 +1,28 @@
+using System;
+
+namespace briraria.AST
+{
+	[Serializable]
+	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class CodeCallPointcutDesignator:CodePointcutDesignator
+	{
+		
+		public CodeCallPointcutDesignator()
+		{
+		}
+
+		public CodeCallPointcutDesignator(CodeMethodPattern Pattern)
+		{
+			this._Pattern = Pattern;
+		}
+		/// <summary>
+		/// Rejects every join point, so the base Match returns false without consulting the
+		/// pattern.
+		/// </summary>
+		protected override bool CheckValidJoinPoint(CodeJoinPoint jp)
+		{
+			return false;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace briraria.AST
+{
+	/// <summary>
+	/// Adds nothing to CodeMemberMethod; only the type tells the two apart.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true)]
+	[Serializable]
+	public class CodeEntryPointMethod : CodeMemberMethod
+	{
+		public CodeEntryPointMethod() {}
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace briraria.AST
+{
+	/// <summary>
+	/// Holds no members of its own; only the type sets it apart from other accessors.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true)]
+	[Serializable]
+	public class CodeGetAccessorDeclaration : CodeAccessorDeclaration
+	{
+		public CodeGetAccessorDeclaration() { }
+	}
+}

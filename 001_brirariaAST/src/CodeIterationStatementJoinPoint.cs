@@ -1,0 +1,37 @@
+using System;
+
+namespace briraria.AST
+{
+	/// <summary>
+	/// Loops carry no result value, so nothing is declared or initialized, and the join point
+	/// receives null as its result.
+	/// </summary>
+	public class CodeIterationStatementJoinPoint:CodeStatementJoinPoint
+	{
+		public CodeIterationStatementJoinPoint(string Name,CodeIterationsStatement Location):base(Name,Location)
+		{
+		}
+		public override string Kind
+		{
+			get
+			{
+				return "IterationStatement";
+			}
+		}
+
+		protected override void AddDeclarations(CodeBlockStatement b)
+		{
+			
+		}
+		protected override void AddInitializations(CodeStatementCollection s)
+		{
+			
+		}
+		protected override CodeStatement MakeThisJoinPoint()
+		{
+			string joinpoint = "briraria.Joinpoint " + Name.Replace('.','_')+"_thisJoin_Point = new briraria.Joinpoint(null,null,null , \"" + Name +"\", new System.Object[] {});";
+			CodeSnippetStatement jpstmt = new CodeSnippetStatement(joinpoint);
+			return jpstmt;
+		}
+	}
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Specialized;
+
+namespace briraria.AST
+{
+	[Serializable ]
+	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class CodeMethodPattern :CodePattern
+	{
+		public MemberAttributes memberattributes;
+		public CodeTypeReference ReturnType;
+		private CodeParameterDeclarationExpressionCollection cpdec;
+
+
+		public virtual CodeParameterDeclarationExpressionCollection Params
+		{
+			get
+			{
+				return cpdec;
+			}
+			set
+			{
+				cpdec = value;
+			}
+		}
+				
+		public CodeMethodPattern(
+			MemberAttributes atrs, 
+			CodeTypeReference ReturnType,
+			StringCollection Pattern,
+			CodeParameterDeclarationExpressionCollection cpdec
+			)
+		{
+			memberattributes = atrs;
+			this.ReturnType = ReturnType;
+			this.Pattern = Pattern;
+			this.cpdec = cpdec;
+		}
+		public override bool Match(CodeJoinPoint jp)
+		{
+			// Location must be a CodeMemberMethod or the cast throws.
+			CodeMemberMethod cmm = (CodeMemberMethod)jp.Location;
+			//Check the method details
+			if(!MatchMethodDetails(cmm))
+			{
+				return false;
+			}
+			//Check the method name pattern
+			return MatchPattern(Pattern, jp.Name);
+		}
+		/// <summary>
+		/// An alternate method that will match this pointcut design 
+		/// against a method.
+		/// </summary>
+		public virtual bool Match(CodeMemberMethod m)
+		{
+			//Check the method details
+			if(!MatchMethodDetails(m))
+			{
+				return false;
+			}
+			//Check the method name pattern
+			return MatchPattern(Pattern, this.FullName(m));
+		}
+		private bool MatchMethodDetails(CodeMemberMethod m)
+		{
+			// Zero attributes act as a wildcard; otherwise the attribute values must be equal as a
+			// whole, not just overlap.
+			if(this.memberattributes!=0)
+			{
+				if(m.Attributes!=this.memberattributes)
+				{
+					return false;
+				}
+			}
+			// ReturnType must be set; "any" accepts every return type.
+			if(this.ReturnType.BaseType != "any")
+			{
+				if(this.ReturnType.BaseType != m.ReturnType.BaseType)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+		/// <summary>
+		/// Prefixes outward parent names and stops at the first parent that is neither a namespace
+		/// nor a type member, e.g. m in class C in namespace N gives "N.C.m". Empty outer names are
+		/// skipped.
+		/// </summary>
+		private string FullName(CodeTypeMember member)
+		{
+			StringCollection sc = new StringCollection();
+			object parent = member.UserData["Parent"];
+			while(parent!=null)
+			{
+				if(parent is CodeNamespace)
+				{
+					sc.Add( ((CodeNamespace)parent).Name );
+				}
+				else if (parent is CodeTypeMember)
+				{
+					sc.Add( ((CodeTypeMember)parent).Name);
+				}
+				else
+				{
+					break;
+				}
+				parent = ((CodeObject)parent).UserData["Parent"];
+			}
+			string name = member.Name;
+			if(sc.Count>=1)
+			{
+				name = sc[0]+"."+name;
+				for(int i =1;i< sc.Count;i++)
+				{
+					if(sc[i]!="" && sc[i]!=null)
+					{
+						name = sc[i]+"."+name;
+					}
+				}
+			}
+			return name;		
+		}		
+	}
+}

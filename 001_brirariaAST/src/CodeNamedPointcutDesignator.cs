@@ -1,0 +1,99 @@
+using System;
+namespace briraria.AST
+{
+	[Serializable]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class CodeNamedPointcutDesignator: CodePointcutDesignator
+	{
+		string name;
+		CodeParameterDeclarationExpressionCollection _Params;
+        CodeMemberPointcut _PointcutRef;
+
+		public string Name
+		{
+			get
+			{
+				return name;
+			}
+		}
+
+		public CodeParameterDeclarationExpressionCollection Params
+		{
+			get
+			{
+				return _Params;
+			}
+		}
+
+		public CodeMemberPointcut PointcutRef
+		{
+			get{return _PointcutRef;}
+			set{_PointcutRef = value;}
+		}
+
+		public CodeNamedPointcutDesignator()
+		{
+		}
+
+		public CodeNamedPointcutDesignator(
+			string Name,
+			CodeParameterDeclarationExpressionCollection Params)
+		{
+			this.name = Name;
+			this._Params = Params;
+		}
+
+		protected override bool CheckValidJoinPoint(CodeJoinPoint jp)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// The referenced pointcut is looked up on first use and cached. While it cannot be found,
+		/// each call retries and returns an empty collection.
+		/// </summary>
+		public override CodeJoinPointCollection Match(CodeJoinPointCollection jpc)
+		{
+            if (_PointcutRef == null)
+            {
+                CheckReference();
+            }
+            if (_PointcutRef == null)
+            {
+                return new CodeJoinPointCollection();
+            }
+			return _PointcutRef.Pointcuts.Match(jpc);
+		}
+        /// <summary>
+        /// Expects this designator's parent to be a CodeTypeMember whose parent is a
+        /// CodeTypeDeclaration. The first pointcut with the same name whose Params are both null or
+        /// Equal wins.
+        /// </summary>
+        private void CheckReference()
+        {
+            CodeTypeMember i = (CodeTypeMember)this.UserData["Parent"];
+            i = (CodeTypeMember)i.UserData["Parent"];
+            if (i is CodeTypeDeclaration)
+            {
+                CodeTypeDeclaration ctd = (CodeTypeDeclaration)i;
+                foreach (CodeTypeMember j in ctd.Members)
+                {
+                    if (j is CodeMemberPointcut && j.Name == this.name)
+                    {
+                        if (this._Params == null && ((CodeMemberPointcut)j).Params == null)
+                        {
+                            _PointcutRef = (CodeMemberPointcut)j;
+                            break;
+                        }
+                        if (this._Params != null && this._Params.Equals(((CodeMemberPointcut)j).Params))
+                        {
+                            _PointcutRef = (CodeMemberPointcut)j;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace briraria.AST {
+
+	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
+	public class CodeNamespaceImportAlias : CodeNamespaceImport {
+		public CodeNamespaceImportAlias() : base() {
+		}
+
+		/// <summary>
+		/// Both strings are stored as given with no checks. The parameterless constructor leaves
+		/// them null.
+		/// </summary>
+		public CodeNamespaceImportAlias(string Identifier, string NamespaceOrTypeName) {
+			this.Identifier = Identifier;
+			this.NamespaceOrTypeName = NamespaceOrTypeName;
+		}
+		
+		public string Identifier { 
+			get { 
+				return _Identifier; 
+			}
+			 
+			set { 
+				_Identifier = value; 
+			} 
+		}
+		
+		public string NamespaceOrTypeName { 
+			get { 
+				return _NamespaceOrTypeName; 
+			}
+			 
+			set { 
+				_NamespaceOrTypeName = value; 
+			} 
+		}
+
+		private string _Identifier;
+		private string _NamespaceOrTypeName;
+	}
+}

@@ -1,0 +1,74 @@
+using System;
+
+namespace briraria.AST
+{
+	[Serializable ]
+	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public abstract class CodePointcutDesignator : CodeObject
+	{
+		protected CodePattern _Pattern;
+		
+		/// <summary>
+		/// Filters by join point kind; Match consults the pattern only after this accepts.
+		/// </summary>
+		protected abstract bool CheckValidJoinPoint(CodeJoinPoint jp);
+
+		/// <summary>
+		/// Gets the pointcut, or signature of joinpoints. A compiler generated property
+		/// generated during semantic analysis of the program.
+		/// </summary>
+		public CodePattern Pattern
+		{
+			get
+			{
+				return _Pattern;
+			}
+		}
+
+		/// <summary>
+		/// Generates a CodeJoinPointCollection after matching the pointcut, or signature
+		/// from a collection of program join points.
+		/// </summary>
+		/// <param name="jpc">A program listing of all join points.</param>
+		/// <returns>A list of join points matching the pointcut designator</returns>
+		public virtual CodeJoinPointCollection Match(CodeJoinPointCollection jpc)
+		{
+			// Keeps the input order, and an empty input gives an empty collection.
+			CodeJoinPointCollection cjpc = new CodeJoinPointCollection();
+			System.Collections.IEnumerator i = jpc.GetEnumerator();
+			while(i.MoveNext())
+			{
+				CodeJoinPoint jp = (CodeJoinPoint)i.Current;
+				if(this.Match(jp))
+				{
+					cjpc.Add(jp);
+				}
+			}
+			return cjpc;
+
+		}
+
+		/// <summary>
+		///  Primitive Matching utility function used by CodePointcutDesignatorMatch 
+		/// </summary>
+		public virtual bool Match(CodeJoinPoint jp)
+		{
+			if(!CheckValidJoinPoint(jp))
+			{
+				return false;
+			}
+			// Parameterless constructors leave _Pattern null, so such a designator throws here
+			// once a join point passes the kind check.
+			if(_Pattern.Match(jp))
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+	}
+}

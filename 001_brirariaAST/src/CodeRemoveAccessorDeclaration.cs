@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace briraria.AST
+{
+	/// <summary>
+	/// Represents a declaration for a event remove accessor.
+	/// </summary>
+	/// 
+	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
+
+	public class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
+	{
+		/// <summary>
+		/// Create New Instance of CodeRemoveAccessorDeclaration
+		/// </summary>
+		public CodeRemoveAccessorDeclaration()
+		{
+		}
+	}
+}

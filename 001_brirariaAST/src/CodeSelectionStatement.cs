@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace briraria.AST
+{
+	/// <summary>
+	/// Common base for the selection nodes; it adds no members of its own.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true)]
+	[Serializable]
+	public class CodeSelectionStatement : CodeEmbeddedStatement
+	{
+		public CodeSelectionStatement() {}
+	}
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// CodeFixedStatement
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeFixedStatement : CodeEmbeddedStatement
+	{
+        /// <summary>
+        /// Only a node type for now; the pointer declarators are kept in a separate collection
+        /// class.
+        /// </summary>
+        public CodeFixedStatement():base()
+		{
+		}
+	}
+    /// <summary>
+    /// CodeFixedPointerDeclaratorCollection
+    /// </summary>
+    public class FixedPointerDeclaratorCollection : System.Collections.CollectionBase
+    {
+        /// <summary>
+        /// Add
+        /// </summary>
+        /// <param name="fixedpointerdeclarator"></param>
+        public void Add(FixedPointerDeclarator fixedpointerdeclarator)
+        {
+            // The value is not checked, so a null or a duplicate declarator is accepted as given.
+            List.Add(fixedpointerdeclarator);
+        }
+        /// <summary>
+        /// Remove
+        /// </summary>
+        /// <param name="index"></param>
+        public void Remove(int index)
+        {
+            // An index outside the range 0 to Count - 1 is ignored without an exception, so Remove
+            // on an empty collection does nothing.
+            if (index > Count - 1 || index < 0)
+            {
+
+            }
+            else
+            {
+                // Later items shift down by one, so indexes held for items after this one no
+                // longer match.
+                List.RemoveAt(index);
+            }
+        }
+    }
+    /// <summary>
+    /// CodeFixedPointerDeclarator
+    /// </summary>
+    public class FixedPointerDeclarator
+    {
+        /// <summary>
+        /// Identifier
+        /// </summary>
+        public string Identifier;
+        /// <summary>
+        /// Expression
+        /// </summary>
+        public CodeExpression Expression;
+        /// <summary>
+        /// CodeFixedPointerDeclarator
+        /// </summary>
+        public FixedPointerDeclarator(string Identifier, CodeExpression Expression)
+        {
+            // Both fields are public and can be replaced after construction.
+            this.Identifier = Identifier;
+            this.Expression = Expression;
+        }
+    }
+}

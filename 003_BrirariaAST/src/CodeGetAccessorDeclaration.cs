@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// CodeGetAccessorDeclaration
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeGetAccessorDeclaration : CodeAccessorDeclaration
+	{
+		/// <summary>
+		/// Marker subclass that tells a get accessor apart from the other accessor kinds.
+		/// </summary>
+		public CodeGetAccessorDeclaration() : base() {}
+	}
+}

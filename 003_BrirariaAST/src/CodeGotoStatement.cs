@@ -1,0 +1,85 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+    /// <summary>
+    /// CodeGotoStatement
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    [ComVisible(true), Serializable]
+    public class CodeGotoStatement : CodeJumpStatement
+    {
+        /// <summary>
+        /// Kind of goto: 0 means a label target, 1 means an expression target, 2 means the
+        /// parameterless form. Only the field that matches the kind is set.
+        /// </summary>
+        private int type;
+        private string label;
+        private CodeExpression _Expression;
+        /// <summary>
+        /// CodeGotoStatement
+        /// </summary>
+        /// <param name="Label"></param>
+        public CodeGotoStatement(string Label)
+        {
+            // Kind 0: only Label is set and Expression stays null.
+            type = 0;
+            label = Label;
+        }
+        /// <summary>
+        /// CodeGotoStatement
+        /// </summary>
+        /// <param name="Expression"></param>
+        public CodeGotoStatement(CodeExpression Expression) 
+        {
+            // Kind 1: only Expression is set and Label stays null.
+            type = 1;
+            _Expression = Expression;
+        }
+
+        /// <summary>
+        /// CodeGotoStatement
+        /// </summary>
+        public CodeGotoStatement() : base()
+        {
+            // Kind 2: neither Label nor Expression is set.
+            type = 2;
+        }
+
+        /// <summary>
+        /// Type
+        /// </summary>
+        public int Type
+        {
+            // There is no setter, so the kind is fixed at construction.
+            get 
+            {
+                return type;
+            }
+        }
+
+        /// <summary>
+        /// Label
+        /// </summary>
+        public string Label
+        {
+            get 
+            {
+                return label;
+            }
+        }
+
+        /// <summary>
+        /// Expression
+        /// </summary>
+        public CodeExpression Expression
+        {
+            get
+            {
+                return _Expression;
+            }
+        }
+
+    }
+}

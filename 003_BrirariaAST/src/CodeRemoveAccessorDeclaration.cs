@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// CodeRemoveAccessorDeclaration
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
+	{
+		/// <summary>
+		/// Marker subclass that tells a remove accessor apart from the other accessor kinds.
+		/// </summary>
+		public CodeRemoveAccessorDeclaration() : base() {}
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+    /// <summary>
+    /// CodeReturnStatement
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    [ComVisible(true), Serializable]
+    public class CodeReturnStatement : CodeJumpStatement
+    {
+        /// <summary>
+        /// There is only a getter, so the expression is fixed at construction and may be null.
+        /// </summary>
+        private CodeExpression _Expression;
+        /// <summary>
+        /// CodeReturnStatement
+        /// </summary>
+        public CodeReturnStatement(CodeExpression Expression)
+        {
+            _Expression = Expression;
+        }
+
+        /// <summary>
+        /// Expression
+        /// </summary>
+        public CodeExpression Expression
+        {
+            get
+            {
+                return _Expression;
+            }
+        }
+    }
+}

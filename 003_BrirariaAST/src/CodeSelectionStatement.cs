@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// Base class for selection statements.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeSelectionStatement : CodeEmbeddedStatement
+	{
+		/// <summary>
+		/// Initializes a new instance of CodeSelectionStatement.
+		/// </summary>
+		public CodeSelectionStatement() : base() {}
+
+		/// <summary>
+		/// Initializes a new instance of CodeSelectionStatement with the specified location in source code.
+		/// </summary>
+		/// <param name="sourceLocation">source code location</param>
+		public CodeSelectionStatement(CodeLinePragma sourceLocation) : base(sourceLocation) {}
+	}
+}

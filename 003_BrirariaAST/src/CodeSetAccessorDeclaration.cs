@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// class CodeSetAccessorDeclaration
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeSetAccessorDeclaration : CodeAccessorDeclaration
+	{
+		/// <summary>
+		/// Marker subclass that tells a set accessor apart from the other accessor kinds.
+		/// </summary>
+		public CodeSetAccessorDeclaration() : base() {}
+	}
+}

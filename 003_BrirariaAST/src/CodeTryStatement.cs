@@ -1,0 +1,244 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Collections;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// CodeTryStatement
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeTryStatement : CodeEmbeddedStatement
+	{
+		/// <summary>
+		/// Kind 0: try with catch clauses only, so FinallyBlock stays null.
+		/// </summary>
+		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection c) 
+		{
+			catchclausecollection=c;
+			this.Block = Block;
+			type = 0;
+		}
+		
+		/// <summary>
+		/// Kind 1: try with catch clauses and a finally block.
+		/// </summary>
+		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection c, CodeBlockStatement FinallyBlock) 
+		{
+			catchclausecollection=c;
+			this.Block = Block;
+			this.FinallyBlock = FinallyBlock;
+			type = 1;
+		}
+		
+		/// <summary>
+		/// Kind 2: try with a finally block only, so the catch collection stays null.
+		/// </summary>
+		public CodeTryStatement(CodeBlockStatement Block, CodeBlockStatement FinallyBlock) 
+		{
+			this.Block = Block;
+			this.FinallyBlock = FinallyBlock;
+			type = 2;
+		}
+		
+		/// <summary>
+		/// Kind 3: try block only.
+		/// </summary>
+		public CodeTryStatement(CodeBlockStatement Block) 
+		{
+			this.Block = Block;
+			type = 3;
+		}
+		
+		/// <summary>
+		/// The kind is read-only; changing the blocks through the setters does not update it.
+		/// </summary>
+		public int Type
+		{
+			get 
+			{
+				return type;
+			}
+		}
+		
+		public CodeBlockStatement Block
+		{
+			get 
+			{
+				return block;
+			}
+			set 
+			{
+				block = value;
+			}
+		}
+		
+		/// <summary>
+		/// Null for kinds 2 and 3.
+		/// </summary>
+		public CatchClauseCollection CatchClauseCollection
+		{
+			get 
+			{
+				return catchclausecollection;
+			}
+			set 
+			{
+				catchclausecollection = value;
+			}
+		}
+		
+		public CodeBlockStatement FinallyBlock
+		{
+			get 
+			{
+				return finallyblock;
+			}
+			set 
+			{
+				finallyblock = value;
+			}
+		}
+		
+		/// <summary>
+		/// The fields follow the members; declaration order in a class has no effect.
+		/// </summary>
+		private int type;
+		private CodeBlockStatement block;
+		private CatchClauseCollection catchclausecollection;
+		private CodeBlockStatement finallyblock;
+	}
+	
+	/// <summary>
+	/// CatchClauseCollection
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CatchClauseCollection : System.Collections.CollectionBase 
+	{
+		/// <summary>
+		/// Add
+		/// </summary>
+		public void Add(CatchClause catchclause)
+		{
+			List.Add(catchclause);
+		}
+		/// <summary>
+		/// Remove
+		/// </summary>
+		public void Remove(int index) 
+		{
+			// An index outside the range is ignored without an exception.
+			if (index > Count - 1 || index < 0) 
+			{
+				
+			}
+			else
+			{
+				List.RemoveAt(index);
+			}
+		}
+
+	}
+
+	/// <summary>
+	/// class CatchClause
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CatchClause : CodeObjectBase
+	{
+		private CatchArgs _Args;
+		private CodeBlockStatement block;
+		
+		/// <summary>
+		/// With the parameterless constructor, the arguments, the block and the location stay at
+		/// their defaults.
+		/// </summary>
+		public CatchClause() {}
+		
+		/// <summary>
+		/// The source location goes to the base class.
+		/// </summary>
+		public CatchClause(CatchArgs Args, CodeBlockStatement Block, CodeLinePragma Location) : base(Location) 
+		{
+			this.Args = Args;
+			this.Block = Block;
+		}
+		
+		public CatchArgs Args
+		{
+			get 
+			{
+				return _Args;
+			}
+			set 
+			{
+				_Args = value;
+			}
+		}
+		
+		public CodeBlockStatement Block
+		{
+			get 
+			{
+				return block;
+			}
+			set 
+			{
+				block = value;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// class CatchArgs
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CatchArgs : CodeObjectBase
+	{
+		private CodeTypeReference type;
+		private string identifier;
+		
+		public CatchArgs() {
+			type = null;
+			// The property setter is used here; the result is the same as setting the field
+			// directly.
+			Identifier = null;
+		}
+		
+		/// <summary>
+		/// Either part may be null, as in a catch clause without an identifier.
+		/// </summary>
+		public CatchArgs(CodeTypeReference type, string Identifier) {
+			this.type = type;
+			this.Identifier = Identifier;
+		}
+		
+		public CodeTypeReference Type
+		{
+			get 
+			{
+				return type;
+			}
+			set 
+			{
+				type = value;
+			}
+		}
+		
+		public string Identifier
+		{
+			get 
+			{
+				return identifier;
+			}
+			set 
+			{
+				identifier = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// CodeUnCheckedStatement
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeUnCheckedStatement : CodeEmbeddedStatement
+	{
+		/// <summary>
+		/// The unchecked block; it is assigned through the property.
+		/// </summary>
+		private CodeBlockStatement block;
+		public CodeUnCheckedStatement(CodeBlockStatement Block)
+		{
+			this.Block = Block;
+		}
+		
+		public CodeBlockStatement Block
+		{
+			get 
+			{
+				return block;
+			}
+			set 
+			{
+				block = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,47 @@
+namespace Briraria.AST.Crosscuts.JoinPoints{
+	using System;
+	/// <summary>
+	/// Represents an executable region join point that refers to a selection statement: switch.
+	/// </summary>
+	public class CodeSwitchStatementJoinPoint : CodeStatementJoinPoint
+	{
+		/// <summary>
+		/// Initializes a new instance of the CodeSwitchStatementJoinPoint class.
+		/// </summary>
+		/// <param name="Name">
+		/// The identifier of the class.
+		/// </param>
+		/// <param name="Location">
+		/// The location of the code statement in the source code
+		/// </param>
+		public CodeSwitchStatementJoinPoint(string Name, CodeSwitchStatement Location)
+			:base(Name, Location)
+		{
+			// Object can hold whatever type the switch expression has.
+			this.ReturnType = new CodeTypeReference("System.Object");
+		}
+
+		public override String Kind
+		{
+			get{return "SwitchStatement";}
+		}
+
+		/// <summary>
+		/// The switch expression is copied into the result variable before the switch runs. Unlike
+		/// the if join point, the switch condition itself is left in place.
+		/// </summary>
+		protected override void AddInitializations(CodeStatementCollection s)
+		{
+			s.Add(
+				new CodeExpressionsStatement(/* add the follow valueless expressions */
+				/* equals expression locResult = expr */
+					new CodeBinaryOperatorExpression(this.ThisResult,/* the location of the variable locResult variable. */
+					CodeBinaryOperatorType.Assign,(/* assign operator */
+					((CodeSwitchStatement)this.Location).Condition /* aoid create a copy of expression. */
+					)
+				)
+				)
+				);
+		}
+	}
+}
