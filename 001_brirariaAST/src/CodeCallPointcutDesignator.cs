@@ -1,6 +1,6 @@
 using System;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	[Serializable]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <summary>
 	/// Wraps a single expression; the constructor stores whatever it is given, null included.

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <summary>
 	/// Both argument lists are created on first read, so callers add to them in place.

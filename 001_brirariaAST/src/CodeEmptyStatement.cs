@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <summary>
 	/// Holds no data; the node type alone stands for the statement.

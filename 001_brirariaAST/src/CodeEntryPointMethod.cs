@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <summary>
 	/// Adds nothing to CodeMemberMethod; only the type tells the two apart.

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <summary>
 	/// The target type is held as an expression, not as a CodeTypeReference.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Specialized;
-namespace briraria.AST
+namespace Briraria.AST
 {
 	[Serializable ]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]

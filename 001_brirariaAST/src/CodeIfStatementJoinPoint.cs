@@ -1,6 +1,6 @@
 using System;
 
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	public class CodeIfStatementJoinPoint:CodeStatementJoinPoint
 	{

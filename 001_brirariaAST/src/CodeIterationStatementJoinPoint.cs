@@ -1,6 +1,6 @@
 using System;
 
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	/// <summary>
 	/// Loops carry no result value, so nothing is declared or initialized, and the join point

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST {
+namespace Briraria.AST {
 	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
 	public class CodeLocalConstantDeclarationStatement : CodeDeclarationStatement {
 		/// <summary>

@@ -1,4 +1,4 @@
-namespace briraria.AST {
+namespace Briraria.AST {
 	using System;
 	using System.Runtime.InteropServices;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Specialized;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	[Serializable ]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST {
+namespace Briraria.AST {
 
 	///<summary>
     ///  <para>Represents a collection of <see cref='CodeObject'/>

@@ -1,4 +1,4 @@
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	public class CodeObjectInitializationJoinPoint:CodeJoinPoint
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST {
+namespace Briraria.AST {
 
 	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
 	public class CodeParameterDeclarationExpressionCollection : CollectionBase {

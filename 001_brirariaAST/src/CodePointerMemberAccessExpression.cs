@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
     /// <summary>
     /// Represents an expression that access value of a field/function which is a pointer to a data/functional

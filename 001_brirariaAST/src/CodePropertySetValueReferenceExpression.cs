@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-namespace briraria.AST{
+namespace Briraria.AST{
 	/// <summary>
 	/// Represents a <b>value</b> argument expression used in property "set" methods.
 	/// </summary>

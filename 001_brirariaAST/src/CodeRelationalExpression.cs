@@ -1,5 +1,5 @@
 using System;using System.Runtime.InteropServices;
-namespace briraria.AST{
+namespace Briraria.AST{
 	
 	[Serializable,ComVisible(true),ClassInterface(ClassInterfaceType.AutoDispatch)]
 	public class CodeRelationalExpression:CodeExpression{

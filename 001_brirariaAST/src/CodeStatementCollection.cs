@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Specialized;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
     /// <summary>
     ///     Codestatement Collection

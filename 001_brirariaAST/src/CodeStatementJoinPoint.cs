@@ -1,5 +1,5 @@
 using System;
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	/// <summary>
 	/// Wraps the statement as { declarations; try { initializations; join point; before advice;

@@ -1,5 +1,5 @@
 using System.Collections;
-namespace briraria.AST{
+namespace Briraria.AST{
 	/// <summary>
 	/// Represents a switch section
 	/// </summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-namespace briraria.AST{
+namespace Briraria.AST{
 	/// <summary>
 	/// Represents a "switch .. case" statement.
 	/// </summary>

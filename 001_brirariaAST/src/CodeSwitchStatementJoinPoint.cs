@@ -1,5 +1,5 @@
 using System;
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	public class CodeSwitchStatementJoinPoint:CodeStatementJoinPoint
 	{

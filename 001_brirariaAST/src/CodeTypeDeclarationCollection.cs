@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	/// <summary>
 	/// Base for join points. Advice lists are created lazily, so a null list means no advice of

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace briraria.AST
+namespace Briraria.AST
 {
 	/// <include file='doc\CodeWhileStatement.uex' path='docs/doc[@for="CodeWhileStatement"]/*' />
 	[
