@@ -31,7 +31,7 @@ namespace TestingFramework
         }
         private void PrintErrorWarning()
         {
-            if (Report.Errors.Count > 0 || Report.Errors.Count > 0)
+            if (Report.Errors.Count > 0 || Report.Warnings.Count > 0)
             {
                StringBuilder sb = new StringBuilder();
                 StringWriter textWriter = new StringWriter(sb);
@@ -91,16 +91,15 @@ namespace TestingFramework
         Process program = Process.GetCurrentProcess();
         ProcessModule myModule = program.MainModule;
         string myFilename = myModule.FileName;
-        string fullPath = Path.GetDirectoryName(myFilename);
+        string fullPath = AppDomain.CurrentDomain.BaseDirectory;
         // Strips one trailing backslash so the path join below does not produce a doubled
         // separator.
         if (fullPath.Length > 1 && fullPath[fullPath.Length-1] == '\\')
         {
             fullPath = fullPath.Remove(fullPath.Length-1, 1);
         }
-        // The compiled tests need the NUnit framework, which is expected next to the running
-        // executable.
-        Environment.Params.ReferencedAssemblies.Add(fullPath + @"\nunit.framework.dll");
+        // The compiled tests need the NUnit framework, which is expected next to CodeCov.exe.
+        Environment.Params.ReferencedAssemblies.Add(Path.Combine(fullPath, "nunit.framework.dll"));
 
         // Clears parse and weave messages so only compilation errors decide the result below.
         Report.Clear();
@@ -195,15 +194,15 @@ namespace TestingFramework
 		    // in order to avoid wnat pointcut
 		    CodeWithinPointcutDesignator w1=new CodeWithinPointcutDesignator("trace");
 		    CodePointcutExpression pcw1=new CodePointcutExpression(w1);
-		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.And,pcw1);
+		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.AndBang,pcw1);
 		    // in order to avoid wnat pointcut
 		    CodeWithinPointcutDesignator w2=new CodeWithinPointcutDesignator("CodeCoveragePoint");
 		    CodePointcutExpression pcw2=new CodePointcutExpression(w2);
-		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.And,pcw2);
+		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.AndBang,pcw2);
 		    // in order to avoid wnat pointcut
 		    CodeWithinPointcutDesignator w3=new CodeWithinPointcutDesignator("CodeCoveragePointCollection");
 		    CodePointcutExpression pcw3=new CodePointcutExpression(w3);
-		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.And,pcw3);
+		    pc = new CodePointcutExpression(pc,CodePointcutExpressionType.AndBang,pcw3);
 
 		    _coverAdvice.Pointcuts=pc;
 		}
@@ -277,9 +276,12 @@ namespace TestingFramework
 	while (enumerator.MoveNext())
 	    {
 		CodeJoinPoint cjp=(CodeJoinPoint) enumerator.Current;
-		CoveragePointCollection.Add(cjp.Kind+":"+
+		string key=cjp.Kind+":"+
 					    cjp.Location.SourceLocation.FileName + ":" + 
-					    cjp.Location.SourceLocation.LineNumber);
+					    cjp.Location.SourceLocation.LineNumber;
+		// Two join points of one kind on one line (e.g. "int a, b;") share one point.
+		if (CoveragePointCollection.Contains(key)==null)
+		    CoveragePointCollection.Add(key);
 	    }
     }
     

@@ -7,6 +7,8 @@ using Briraria.CodeGeneration;
 using Briraria.Parser;
 using Briraria.Utils;
 using NUnit.UiKit;
+using CodeCompiler = Briraria.CodeCompilation.CodeCompiler;
+using CodeGenerator = Briraria.CodeGeneration.CodeGenerator;
 
 namespace TestingFramework
 {

@@ -43,7 +43,7 @@ namespace Briraria.CodeGeneration {
         FileStream target;
         // The output keeps the source file's name but goes into an Eoswrkdir subfolder of the
         // source file's directory.
-        String procpacktarget = ((FileInfo) (fe.Current)).Directory + "\\Eoswrkdir\\" + ((FileInfo) (fe.Current)).Name;
+        String procpacktarget = Path.Combine(((FileInfo) (fe.Current)).DirectoryName, "Eoswrkdir", ((FileInfo) (fe.Current)).Name);
         try {
           target =
             File.Open(procpacktarget,

@@ -48,6 +48,7 @@ namespace Briraria.CodeCompilation
 		{
 			CompilerResults cr;
 
+			int errors = 0;
 			cr = CompileAssemblyFromDomBatch(parameters, ccuc.Array);
 			if (cr.Errors.Count > 0)
 			{
@@ -56,12 +57,18 @@ namespace Briraria.CodeCompilation
 					// Strips the two-character prefix of compiler error numbers (e.g. "CS0103"
 					// gives 103); a number without such a prefix, or with a non-numeric tail,
 					// makes int.Parse throw.
-					Report.Error (int.Parse (ce.ErrorNumber.Substring (2)), ce.FileName, ce.Line, ce.Column, ce.ErrorText);
+					if (ce.IsWarning)
+						Report.Warning (int.Parse (ce.ErrorNumber.Substring (2)), ce.FileName, ce.Line, ce.Column, ce.ErrorText);
+					else
+					{
+						Report.Error (int.Parse (ce.ErrorNumber.Substring (2)), ce.FileName, ce.Line, ce.Column, ce.ErrorText);
+						errors++;
+					}
 				}
 			}
-			// The count includes warnings, since CompilerErrorCollection holds both, so a
-			// warning-only build still returns a non-zero value.
-			return cr.Errors.Count;
+			// CompilerErrorCollection holds warnings too; they are reported as warnings and not
+			// counted.
+			return errors;
 		}
 
 		/// <summary>
