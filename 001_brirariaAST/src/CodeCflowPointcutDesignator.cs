@@ -1,4 +1,5 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 
 namespace Briraria.AST
 {

@@ -7,7 +7,7 @@ namespace Briraria.AST
 	[ClassInterface (ClassInterfaceType.AutoDispatch)]
 	[ComVisible (true)]
 	[Serializable()]
-	public class CodeExpressionCollection : CollectionBase
+	public class CodeExpressionCollection : CodeObjectCollectionBase
 	{
 		public CodeExpressionCollection() {}
 		

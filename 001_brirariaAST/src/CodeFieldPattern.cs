@@ -1,4 +1,5 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 using System.Collections.Specialized;
 namespace Briraria.AST
 {
@@ -38,6 +39,10 @@ namespace Briraria.AST
 					}
 			}
 			return false;
+		}
+		public override bool Match(CodeJoinPoint JP, CodePointcutDesignator pcd)
+		{
+			return Match(JP);
 		}
 	}
 }

@@ -6,11 +6,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// Holds no members of its own; only the type sets it apart from other accessors.
 	/// </summary>
-	[ClassInterface(ClassInterfaceType.AutoDispatch)]
-	[ComVisible(true)]
-	[Serializable]
-	public class CodeGetAccessorDeclaration : CodeAccessorDeclaration
+	public partial class CodeGetAccessorDeclaration : CodeAccessorDeclaration
 	{
-		public CodeGetAccessorDeclaration() { }
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 namespace Briraria.AST
 {
 	[Serializable]
@@ -14,12 +15,12 @@ namespace Briraria.AST
 			this._Pattern = Pattern;
 		}
 		/// <summary>
-		/// Rejects every join point, so the base Match returns false without consulting the
-		/// pattern.
+		/// Only object initialization join points pass on to the method pattern check in the base
+		/// Match.
 		/// </summary>
 		protected override bool CheckValidJoinPoint(CodeJoinPoint jp)
 		{
-			return false;
+			return jp is CodeObjectInitializationJoinPoint;
 		}		
 	}
 }

@@ -34,6 +34,15 @@ namespace Briraria.AST
 	      _Expression = Expression;
 	      _ArgList = ArgList;
 		}
+
+		/// <summary>
+		/// The arguments go into a new collection, in order.
+		/// </summary>
+		public CodeInvocationExpression(CodeExpression Expression, params CodeExpression[] args)
+		{
+			_Expression = Expression;
+			_ArgList = new CodeExpressionCollection(args);
+		}
 		
 	}
 }

@@ -6,24 +6,10 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// Loops carry no result value, so nothing is declared or initialized, and the join point
 	/// receives null as its result.
 	/// </summary>
-	public class CodeIterationStatementJoinPoint:CodeStatementJoinPoint
+	public partial class CodeIterationStatementJoinPoint:CodeStatementJoinPoint
 	{
-		public CodeIterationStatementJoinPoint(string Name,CodeIterationsStatement Location):base(Name,Location)
-		{
-		}
-		public override string Kind
-		{
-			get
-			{
-				return "IterationStatement";
-			}
-		}
 
 		protected override void AddDeclarations(CodeBlockStatement b)
-		{
-			
-		}
-		protected override void AddInitializations(CodeStatementCollection s)
 		{
 			
 		}

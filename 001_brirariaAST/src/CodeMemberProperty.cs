@@ -26,6 +26,19 @@ namespace Briraria.AST {
 		}
 
 		/// <summary>
+		/// Initializes a property with the given name, type, modifiers, accessors, parent and
+		/// location.
+		/// </summary>
+		public CodeMemberProperty(string name, CodeTypeReference type, MemberAttributes attrs, bool hasGet, bool hasSet, CodeObject parent, CodeLinePragma location) : base(location) {
+			Name = name;
+			this.type = type;
+			Attributes = attrs;
+			this.hasGet = hasGet;
+			this.hasSet = hasSet;
+			Parent = parent;
+		}
+
+		/// <summary>
 		/// <para>Gets or sets a value indicating whether the property has a <see langword='get'/> accessor.</para>
 		/// </summary>
 		public bool HasGet {

@@ -1,4 +1,5 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 using System.Collections.Specialized;
 
 namespace Briraria.AST
@@ -49,6 +50,10 @@ namespace Briraria.AST
 			//Check the method name pattern
 			return MatchPattern(Pattern, jp.Name);
 		}
+		public override bool Match(CodeJoinPoint jp, CodePointcutDesignator pcd)
+		{
+			return Match(jp);
+		}
 		/// <summary>
 		/// An alternate method that will match this pointcut design 
 		/// against a method.
@@ -92,7 +97,7 @@ namespace Briraria.AST
 		private string FullName(CodeTypeMember member)
 		{
 			StringCollection sc = new StringCollection();
-			object parent = member.UserData["Parent"];
+			object parent = member.Parent;
 			while(parent!=null)
 			{
 				if(parent is CodeNamespace)
@@ -107,7 +112,7 @@ namespace Briraria.AST
 				{
 					break;
 				}
-				parent = ((CodeObject)parent).UserData["Parent"];
+				parent = ((CodeObject)parent).Parent;
 			}
 			string name = member.Name;
 			if(sc.Count>=1)

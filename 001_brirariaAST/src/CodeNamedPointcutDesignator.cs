@@ -1,4 +1,5 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 namespace Briraria.AST
 {
 	[Serializable]
@@ -66,14 +67,15 @@ namespace Briraria.AST
 			return _PointcutRef.Pointcuts.Match(jpc);
 		}
         /// <summary>
-        /// Expects this designator's parent to be a CodeTypeMember whose parent is a
-        /// CodeTypeDeclaration. The first pointcut with the same name whose Params are both null or
-        /// Equal wins.
+        /// Looks in the first type declaration up the Parent chain (past the pointcut expressions,
+        /// the member and a role). The first pointcut with the same name whose Params are both null
+        /// or Equal wins.
         /// </summary>
         private void CheckReference()
         {
-            CodeTypeMember i = (CodeTypeMember)this.UserData["Parent"];
-            i = (CodeTypeMember)i.UserData["Parent"];
+            CodeObject i = this.Parent;
+            while (i != null && !(i is CodeTypeDeclaration))
+                i = i.Parent;
             if (i is CodeTypeDeclaration)
             {
                 CodeTypeDeclaration ctd = (CodeTypeDeclaration)i;

@@ -3,16 +3,15 @@ using System.Runtime.InteropServices;
 
 namespace Briraria.AST {
 
-	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
-	public class CodeNamespaceImportAlias : CodeNamespaceImport {
+	public partial class CodeNamespaceImportAlias : CodeNamespaceImport {
 		public CodeNamespaceImportAlias() : base() {
 		}
 
 		/// <summary>
-		/// Both strings are stored as given with no checks. The parameterless constructor leaves
-		/// them null.
+		/// Both strings are stored as given with no checks, and also passed on as the Namespace
+		/// and Alias the generator prints. The parameterless constructor leaves them null.
 		/// </summary>
-		public CodeNamespaceImportAlias(string Identifier, string NamespaceOrTypeName) {
+		public CodeNamespaceImportAlias(string Identifier, string NamespaceOrTypeName) : this(NamespaceOrTypeName, Identifier, null) {
 			this.Identifier = Identifier;
 			this.NamespaceOrTypeName = NamespaceOrTypeName;
 		}

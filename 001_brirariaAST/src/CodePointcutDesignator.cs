@@ -1,11 +1,12 @@
 using System;
+using Briraria.AST.Crosscuts.JoinPoints;
 
 namespace Briraria.AST
 {
 	[Serializable ]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch)]
 	[System.Runtime.InteropServices.ComVisible(true)]
-	public abstract class CodePointcutDesignator : CodeObject
+	public abstract class CodePointcutDesignator : CodeObjectBase
 	{
 		protected CodePattern _Pattern;
 		
@@ -47,6 +48,23 @@ namespace Briraria.AST
 			}
 			return cjpc;
 
+		}
+
+		/// <summary>
+		/// Matches as Match(jpc) does, after the designator has bound the advice parameters it
+		/// names in bnd.
+		/// </summary>
+		public virtual CodeJoinPointCollection Match(CodeJoinPointCollection jpc, CodeParameterBinding[] bnd)
+		{
+			CheckBinding(bnd);
+			return Match(jpc);
+		}
+
+		/// <summary>
+		/// Marks the parameters this designator binds; most designators bind none.
+		/// </summary>
+		protected virtual void CheckBinding(CodeParameterBinding[] bnd)
+		{
 		}
 
 		/// <summary>

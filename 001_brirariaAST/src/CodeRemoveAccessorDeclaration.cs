@@ -6,16 +6,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// Represents a declaration for a event remove accessor.
 	/// </summary>
-	/// 
-	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
-
-	public class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
+	public partial class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
 	{
-		/// <summary>
-		/// Create New Instance of CodeRemoveAccessorDeclaration
-		/// </summary>
-		public CodeRemoveAccessorDeclaration()
-		{
-		}
 	}
 }

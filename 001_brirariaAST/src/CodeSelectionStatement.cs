@@ -6,11 +6,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// Common base for the selection nodes; it adds no members of its own.
 	/// </summary>
-	[ClassInterface(ClassInterfaceType.AutoDispatch)]
-	[ComVisible(true)]
-	[Serializable]
-	public class CodeSelectionStatement : CodeEmbeddedStatement
+	public partial class CodeSelectionStatement : CodeEmbeddedStatement
 	{
-		public CodeSelectionStatement() {}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 
 namespace Briraria.AST.Crosscuts.JoinPoints
@@ -7,7 +8,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// Base for join points. Advice lists are created lazily, so a null list means no advice of
 	/// that kind has been added.
 	/// </summary>
-	public abstract class CodeJoinPoint : CodeObject
+	public abstract class CodeJoinPoint : CodeObjectBase
 	{	
 		/// <summary>
 		/// The name of the joinpoint with its Kind appended
@@ -15,17 +16,24 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		private string _Name;
 		
 		/// <summary>
-		/// Not read anywhere in this file.
-		/// </summary>
-		public string Parent;
-
-		/// <summary>
 		/// The constructor to initialize the flow of the joinpoint
 		/// </summary>
 		public CodeJoinPoint() : base() 
 		{
 			// Flow is zero for every new join point; nothing in this file changes it.
 			Flow = 0;
+		}
+
+		/// <summary>
+		/// Sets the name and the location; Parent becomes the type declaration that encloses the
+		/// location. Subclasses build their unique names after this runs, so it must not read
+		/// UniqueName.
+		/// </summary>
+		protected CodeJoinPoint(string Name, CodeObject Location) : this()
+		{
+			this.Name = Name;
+			this.Location = Location;
+			this.Parent = ASTFactory.EnclosingTypeDeclaration(Location);
 		}
 
 		public string Name
@@ -45,9 +53,10 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		}
 		
 		/// <summary>
-		/// Returns the stored name with the Kind suffix still on it.
+		/// Returns the stored name with the Kind suffix still on it. Not an identifier: subclasses
+		/// add file names and line numbers.
 		/// </summary>
-		public string UniqueName
+		public virtual string UniqueName
 		{
 			get { return _Name; }
 		}
@@ -102,7 +111,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			{
 				// Reads the fields, not the properties, because the property getters would create
 				// empty lists and make this return true.
-				return beforeStatements != null || afterStatements != null || aroundStatements != null || InstanceLevelBefore || InstanceLevelAfter || InstanceLevelAround;
+				return beforeStatements != null || afterStatements != null || aroundStatements != null || InstanceLevelBefore || InstanceLevelAfter || InstanceLevelAround || TypeLevelAroundCrosscuts.Count > 0;
 			}
 		}
 		
@@ -146,9 +155,8 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		
 		protected virtual void AddInstanceLevelCodeToMember(CodeTypeMember member, string where, CodeStatementCollection Statements)
 		{
-			// Expects the member's UserData["Parent"] to hold its declaring type; the cast throws
-			// otherwise.
-			CodeTypeDeclaration typeDecl = (CodeTypeDeclaration)(member.UserData["Parent"]);
+			// Expects the member's Parent to be its declaring type; the cast throws otherwise.
+			CodeTypeDeclaration typeDecl = (CodeTypeDeclaration)(member.Parent);
 			string s;
 			// Event name example: where "Before", Kind "EXECUTION", member "Foo" gives
 			// ADP_briraria_Before_EXECUTION_Foo.
@@ -192,6 +200,309 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			// with "FGET" gives "Foo".
 			return s1.Remove(s1.Length - s2.Length, s2.Length);
 		}
+
+		private bool isStatic;
+		private bool isTargetValid;
+		private CodeTypeReference returnType = new CodeTypeReference("System.Void");
+		private CodeParameterDeclarationExpressionCollection formalParameters = new CodeParameterDeclarationExpressionCollection();
+		private ArrayList typeLevelAroundCrosscuts = new ArrayList();
+		private CodeThisJoinPoint thisJoinPoint;
+		private CodeIdentifierExpression thisResult;
+		private bool staticJPInfoAdded;
+
+		/// <summary>
+		/// True when the enclosing member is static: there is no this and no target.
+		/// </summary>
+		public bool IsStatic
+		{
+			get { return isStatic; }
+			protected set { isStatic = value; }
+		}
+
+		public bool IsTargetValid
+		{
+			get { return isTargetValid; }
+			protected set { isTargetValid = value; }
+		}
+
+		public bool IsThisValid
+		{
+			get { return !IsStatic; }
+		}
+
+		/// <summary>
+		/// The type of the value the join point yields; System.Void when it yields none.
+		/// </summary>
+		public CodeTypeReference ReturnType
+		{
+			get { return returnType; }
+			protected set { returnType = value; }
+		}
+
+		public bool IsReturnValueRequired
+		{
+			get { return ReturnType.BaseType != "System.Void" && ReturnType.BaseType != "void"; }
+		}
+
+		/// <summary>
+		/// The parameters the join point passes on in thisJoinPoint's arguments.
+		/// </summary>
+		protected CodeParameterDeclarationExpressionCollection FormalParameters
+		{
+			get { return formalParameters; }
+		}
+
+		public bool IsFormalParametersRequired
+		{
+			get { return FormalParameters.Count > 0; }
+		}
+
+		/// <summary>
+		/// The implicit thisJoinPoint argument is passed to every woven advice call.
+		/// </summary>
+		protected bool IsImplicitArgumentRequired
+		{
+			get { return IsWeavingRequired; }
+		}
+
+		/// <summary>
+		/// The type-level around advices (CodeMemberAroundAdvice) that matched this join point.
+		/// </summary>
+		public ArrayList TypeLevelAroundCrosscuts
+		{
+			get { return typeLevelAroundCrosscuts; }
+		}
+
+		/// <summary>
+		/// The local thisJP&lt;n&gt; and its static part. Created once: each CodeThisJoinPoint
+		/// takes the next number, and planning and weaving must use the same one.
+		/// </summary>
+		public CodeThisJoinPoint ThisJoinPoint
+		{
+			get
+			{
+				if (thisJoinPoint == null)
+					thisJoinPoint = new CodeThisJoinPoint(this);
+				return thisJoinPoint;
+			}
+		}
+
+		/// <summary>
+		/// The local that holds the join point's value, thisJP&lt;n&gt;_Result, unique per join
+		/// point because nested statement join points declare theirs in nested blocks.
+		/// </summary>
+		public CodeIdentifierExpression ThisResult
+		{
+			get
+			{
+				if (thisResult == null)
+					thisResult = new CodeIdentifierExpression(ThisJoinPoint.Name + "_Result");
+				return thisResult;
+			}
+		}
+
+		/// <summary>
+		/// The signature passed to JPFactory.MakeSP; none by default.
+		/// </summary>
+		public virtual CodeExpression Signature
+		{
+			get { return ASTFactory.NULL; }
+		}
+
+		/// <summary>
+		/// Build the CodeExpression that represents the target from the join point argument into
+		/// the advice method
+		/// </summary>
+		public virtual CodeExpression MakeArgTarget()
+		{
+			if (IsStatic)
+				return ASTFactory.NULL;
+			return ASTFactory.THIS;
+		}
+
+		/// <summary>
+		/// One identifier per formal parameter, for the arguments of thisJoinPoint.
+		/// </summary>
+		public CodeExpressionCollection MakeArgs()
+		{
+			CodeExpressionCollection args = new CodeExpressionCollection();
+			foreach (CodeParameterDeclarationExpression p in FormalParameters)
+				args.Add(new CodeIdentifierExpression(p.Name));
+			return args;
+		}
+
+		/// <summary>
+		/// The name of the field that holds the instance-level advice of the given kind, e.g.
+		/// ADP_Briraria_Before_N_C_M_EXECUTION. Characters that may not appear in an identifier
+		/// become '_'.
+		/// </summary>
+		public string UniqueEventName(CodeMemberCrosscutKind kind)
+		{
+			char[] name = ("ADP_Briraria_" + kind + "_" + UniqueName).ToCharArray();
+			for (int i = 0; i < name.Length; i++)
+				if (!(char.IsLetterOrDigit(name[i]) && name[i] < 128))
+					name[i] = '_';
+			return new string(name);
+		}
+
+		/// <summary>
+		/// The method that holds the original code; around advice proceeds into it.
+		/// </summary>
+		protected virtual string OriginalJPName
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// &lt;ReturnType&gt; thisJP&lt;n&gt;_Result = default(&lt;ReturnType&gt;);
+		/// </summary>
+		protected CodeStatement MakeThisResultDeclarationStatement()
+		{
+			CodeSnippetExpression init = new CodeSnippetExpression();
+			init.Value = "default(" + ReturnType.ToString() + ")";
+			return new CodeVariableDeclarationStatement(ReturnType, ThisResult.Identifier, init);
+		}
+
+		/// <summary>
+		/// Adds to the enclosing type, once per join point, the static thisJPSP&lt;n&gt; field, and
+		/// before it the type's JPFactory when the type has none yet (static fields initialise in
+		/// textual order).
+		/// </summary>
+		protected void AddStaticJPInfo()
+		{
+			if (staticJPInfoAdded)
+				return;
+			staticJPInfoAdded = true;
+
+			CodeTypeDeclaration ctd = (CodeTypeDeclaration)Parent;
+
+			if (FindMember(ctd, "JPFactory") == null)
+				ctd.Members.Add(ASTFactory.MakeJPFactory(ctd));
+
+			ctd.Members.Add(ASTFactory.MakeJPSP(ctd, this));
+		}
+
+		/// <summary>
+		/// The type-level before advice calls, then the call of the instance-level ones.
+		/// </summary>
+		protected void AddBeforeAdvices(CodeStatementCollection s)
+		{
+			if (beforeStatements != null)
+				s.AddRange(beforeStatements);
+
+			if (InstanceLevelBefore)
+				AddInstanceLevelAdvices(s, CodeMemberCrosscutKind.Before);
+		}
+
+		/// <summary>
+		/// The type-level after advice calls, then the call of the instance-level ones.
+		/// </summary>
+		protected void AddAfterAdvices(CodeStatementCollection s)
+		{
+			if (afterStatements != null)
+				s.AddRange(afterStatements);
+
+			if (InstanceLevelAfter)
+				AddInstanceLevelAdvices(s, CodeMemberCrosscutKind.After);
+		}
+
+		/// <summary>
+		/// Declares the ADP field of the instance-level advice of this kind, and calls it when
+		/// advice is attached: if (f != null) f.Invoke(thisJP&lt;n&gt;);
+		/// </summary>
+		private void AddInstanceLevelAdvices(CodeStatementCollection s, CodeMemberCrosscutKind kind)
+		{
+			string f = DeclareAdviceField(kind, "Briraria.Runtime.ADP");
+			CodeBlockStatement call = new CodeBlockStatement();
+			call.Block.Add(new CodeExpressionsStatement(new CodeInvocationExpression(new CodeIdentifierExpression(f + ".Invoke"), new CodeIdentifierExpression(ThisJoinPoint.Name))));
+			s.Add(new CodeIfStatement(ASTFactory.NotNullCheck(f), call));
+		}
+
+		/// <summary>
+		/// Runs the around chain once: the type-level around advices, then the instance-level
+		/// ones, then the original code (OriginalJPName), and returns its value when the join
+		/// point has one.
+		/// </summary>
+		protected void AddAroundAdvices(CodeStatementCollection s)
+		{
+			CodeTypeDeclaration ctd = (CodeTypeDeclaration)Parent;
+			CodeExpression chain = null;
+
+			foreach (CodeMemberAroundAdvice advice in TypeLevelAroundCrosscuts)
+			{
+				CodeExpressionCollection args = new CodeExpressionCollection();
+				string aspect = ASTFactory.FullName((CodeTypeDeclaration)advice.Parent);
+				if (IsStatic)
+					args.Add(new CodeIdentifierExpression(aspect + ".AspectOf()"));
+				else
+					args.Add(new CodeIdentifierExpression(aspect + ".aspectInstance"));
+				args.Add(new CodePrimitiveExpression(advice.Name));
+				for (int i = 0; i < advice.Parameters.Count; i++)
+				{
+					args.Add(ASTFactory.MakeSystemGetType(advice.Parameters[i].Type.ToString()));
+					args.Add(new CodePrimitiveExpression((int)advice.Binding[i].Binding));
+				}
+				chain = CombineAround(chain, new CodeInvocationExpression(new CodeIdentifierExpression("Briraria.Runtime.AroundADP.Create"), args));
+			}
+
+			if (InstanceLevelAround)
+				chain = CombineAround(chain, new CodeIdentifierExpression(DeclareAdviceField(CodeMemberCrosscutKind.Around, "Briraria.Runtime.AroundADP")));
+
+			CodeExpression original;
+			if (IsStatic)
+				original = new CodeInvocationExpression(new CodeIdentifierExpression("Briraria.Runtime.AroundADP.CreateOriginal"),
+					ASTFactory.NULL, new CodeInvocationExpression(new CodeIdentifierExpression("Briraria.Runtime.AroundADP.LookUpType"), new CodePrimitiveExpression(ASTFactory.FullName(ctd))), new CodePrimitiveExpression(OriginalJPName));
+			else
+				original = new CodeInvocationExpression(new CodeIdentifierExpression("Briraria.Runtime.AroundADP.CreateOriginal"),
+					ASTFactory.THIS, new CodeInvocationExpression(new CodeIdentifierExpression(ASTFactory.ReflectiveMethodInType(ctd).Name), new CodeExpression[0]), new CodePrimitiveExpression(OriginalJPName));
+			chain = CombineAround(chain, original);
+
+			string name = ThisJoinPoint.Name + "_Around";
+			s.Add(new CodeVariableDeclarationStatement(new CodeTypeReference("Briraria.Runtime.AroundADP"), name, chain));
+
+			CodeInvocationExpression invoke = new CodeInvocationExpression(new CodeIdentifierExpression(name + ".Invoke"), new CodeIdentifierExpression(ThisJoinPoint.Name));
+			if (IsReturnValueRequired)
+			{
+				s.Add(new CodeAssignStatement(ThisResult, new CodeCastExpression(ReturnType, invoke)));
+				s.Add(new CodeReturnStatement(ThisResult));
+			}
+			else
+				s.Add(new CodeExpressionsStatement(invoke));
+		}
+
+		private static CodeExpression CombineAround(CodeExpression chain, CodeExpression next)
+		{
+			if (chain == null)
+				return next;
+			return new CodeInvocationExpression(new CodeIdentifierExpression("Briraria.Runtime.AroundADP.Combine"), chain, next);
+		}
+
+		/// <summary>
+		/// Declares, once, the field that instance-level advice of this kind is attached to
+		/// (static for a static join point), and returns its name.
+		/// </summary>
+		private string DeclareAdviceField(CodeMemberCrosscutKind kind, string type)
+		{
+			string f = UniqueEventName(kind);
+			CodeTypeDeclaration ctd = (CodeTypeDeclaration)Parent;
+
+			if (FindMember(ctd, f) == null)
+			{
+				if (IsStatic)
+					ASTFactory.AddFieldToType(ctd, f, MemberAttributes.Public | MemberAttributes.Static, type);
+				else
+					ASTFactory.AddFieldToType(ctd, f, MemberAttributes.Public, type);
+			}
+			return f;
+		}
+
+		private static CodeTypeMember FindMember(CodeTypeDeclaration ctd, string name)
+		{
+			foreach (CodeTypeMember m in ctd.Members)
+				if (m.Name == name)
+					return m;
+			return null;
+		}
 	}
 		
 	/// <summary>
@@ -200,12 +511,50 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	public class CodeExecutionJoinPoint : CodeJoinPoint
 	{
 		/// <summary>
+		/// The executed method, constructor or type constructor.
+		/// </summary>
+		protected CodeMemberMethod m;
+
+		/// <summary>
+		/// The name of the method that holds the original body, once Weave has made it.
+		/// </summary>
+		private string originalName;
+
+		/// <summary>
 		/// Location must be a CodeMemberMethod, since Weave casts it without a check.
 		/// </summary>
-		public CodeExecutionJoinPoint(string Name, CodeMemberMethod Location) : base()
+		public CodeExecutionJoinPoint(string Name, CodeMemberMethod Location) : base(Name, Location)
 		{
-			this.Name = Name;
-			this.Location = Location;
+			this.m = Location;
+			this.ReturnType = m.ReturnType;
+			this.FormalParameters.AddRange(m.Parameters);
+			// A type constructor may lack the Static flag, yet has no this.
+			this.IsStatic = (m.Attributes & MemberAttributes.Static) != 0 || m is CodeTypeConstructor;
+			this.IsTargetValid = !this.IsStatic;
+		}
+
+		/// <summary>
+		/// The name, the kind and the parameter types, so that overloads differ.
+		/// </summary>
+		public override string UniqueName
+		{
+			get
+			{
+				string s = Name + "_" + Kind;
+				foreach(CodeParameterDeclarationExpression p in m.Parameters)
+				{
+					s += "_" + p.Type.ToString();
+				}
+				return s;
+			}
+		}
+
+		protected override string OriginalJPName
+		{
+			get
+			{
+				return originalName;
+			}
 		}
 		
 		public override string LocationName
@@ -229,6 +578,11 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			}
 		}
 		
+		/// <summary>
+		/// The body moves to a clone (ASTFactory.MethodClone), and the method becomes
+		/// { result; thisJP; try { before; call of the clone, or the around chain } finally {
+		/// thisJP with the result; after } }.
+		/// </summary>
 		public override void Weave()
 		{
 			// Returns early so that methods without advice are neither cloned nor rewritten.
@@ -237,52 +591,62 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 				return;
 			}
 			
-			//first clone the method and hence make a copy of the original method
-			//and add a stub of the method that calls the clone method
-			CloneMethod();
+			CodeMemberMethod clone = ASTFactory.MethodClone(m);
+			originalName = clone.Name;
+			// MethodClone copies the attributes only, and a type constructor may lack Static.
+			if(IsStatic)
+			{
+				clone.Attributes = clone.Attributes | MemberAttributes.Static;
+			}
 			
-			// Declares _thisResult and thisJoin_Point first, so both are in scope for the try and
-			// finally blocks written below.
-			AddThisJoinPoint(((CodeMemberMethod)Location).ReturnType, ((CodeMemberMethod)Location).Statements, ((CodeMemberMethod)Location).Parameters);
+			if(IsReturnValueRequired)
+			{
+				m.Statements.Add(MakeThisResultDeclarationStatement());
+			}
+			m.Statements.Add(ThisJoinPoint.Declaration);
+			AddStaticJPInfo();
 			
-			((CodeMemberMethod)Location).Statements.Add(new CodeSnippetStatement("try {"));
+			CodeTryStatement t = ASTFactory.TryFinallyStatement();
 			
 			// Before advice goes inside the try, so the finally block with the after advice still
 			// runs if it throws.
-			if(this.beforeStatements != null)
-				((CodeMemberMethod)Location).Statements.AddRange(this.beforeStatements);
+			AddBeforeAdvices(t.Block.Block);
 			
-			if(this.InstanceLevelBefore)
+			if(InstanceLevelAround || TypeLevelAroundCrosscuts.Count > 0)
 			{
-				this.AddInstanceLevelCodeToMember((CodeMemberMethod)Location, "Before", ((CodeMemberMethod)Location).Statements);
-			}
-			
-			// Around advice replaces the direct call to the clone; AddAroundCodeToMember makes its
-			// own call to the original.
-			if(this.InstanceLevelAround)
-			{
-				this.AddAroundCodeToMember((CodeMemberMethod)Location, "Around", ((CodeMemberMethod)Location).Statements);
+				AddAroundAdvices(t.Block.Block);
 			}
 			else
 			{
-				this.AddOriginalMethodCall(((CodeMemberMethod)Location).Name, ((CodeMemberMethod)Location).ReturnType, ((CodeMemberMethod)Location).Statements, ((CodeMemberMethod)Location).Parameters);
+				CodeExpressionCollection args = new CodeExpressionCollection();
+				foreach(CodeParameterDeclarationExpression p in m.Parameters)
+				{
+					if(p.Direction == FieldDirection.In)
+						args.Add(new CodeIdentifierExpression(p.Name));
+					else
+						args.Add(new CodeDirectionExpression(p.Direction, new CodeIdentifierExpression(p.Name)));
+				}
+				CodeInvocationExpression call = new CodeInvocationExpression(new CodeIdentifierExpression(clone.Name), args);
+				
+				if(IsReturnValueRequired)
+				{
+					t.Block.Block.Add(new CodeAssignStatement(ThisResult, call));
+					t.Block.Block.Add(new CodeReturnStatement(ThisResult));
+				}
+				else
+				{
+					t.Block.Block.Add(new CodeExpressionsStatement(call));
+				}
 			}
-
-			((CodeMemberMethod)Location).Statements.Add(new CodeSnippetStatement("} finally {"));
-
-			// Rebuilds thisJoin_Point with _thisResult, so after advice can see the return value;
-			// this is done only for non-void methods.
-			ReDefineReflectiveInfo();
 			
-			if(this.afterStatements != null)
-				((CodeMemberMethod)Location).Statements.AddRange(this.afterStatements);
-
-			if(this.InstanceLevelAfter)
+			m.Statements.Add(t);
+			
+			// Rebuilds thisJP with the result, so after advice can see the return value.
+			if(afterStatements != null || InstanceLevelAfter)
 			{
-				this.AddInstanceLevelCodeToMember((CodeMemberMethod)Location, "After", ((CodeMemberMethod)Location).Statements);
+				t.FinallyBlock.Block.Add(ThisJoinPoint.Assignment);
+				AddAfterAdvices(t.FinallyBlock.Block);
 			}
-
-			((CodeMemberMethod)Location).Statements.Add(new CodeSnippetStatement("}"));
 		}
 		
 		/// <summary>
@@ -291,7 +655,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		/// </summary>
 		protected void AddAroundCodeToMember(CodeTypeMember member, string where, CodeStatementCollection Statements)
 		{
-			CodeTypeDeclaration typeDecl = (CodeTypeDeclaration)(member.UserData["Parent"]);
+			CodeTypeDeclaration typeDecl = (CodeTypeDeclaration)(member.Parent);
 			//declare the around event
 			string s = "ADP_briraria_"+where+"_"+Kind+"_"+ (member.Name.ToString());
 			// Fields and other non-method members are treated as void.
@@ -310,7 +674,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			Statements.Add(b);
 
 			//get the invocation list
-			CodeVariableDeclarationStatement codeVariableDeclarationStatement1 = new CodeVariableDeclarationStatement(new CodeTypeReference("System.Delegate[]"), "InvokeList", new CodeInvocationExpression(new CodeIdentifierExpression(s + ".GetInvocationList"), null));
+			CodeVariableDeclarationStatement codeVariableDeclarationStatement1 = new CodeVariableDeclarationStatement(new CodeTypeReference("System.Delegate[]"), "InvokeList", new CodeInvocationExpression(new CodeIdentifierExpression(s + ".GetInvocationList"), (CodeExpressionCollection)null));
 			Block.Block.Add(codeVariableDeclarationStatement1);
 			CodeExpressionCollection codeExpressionCollection1 = new CodeExpressionCollection();
 			codeExpressionCollection1.Add(new CodeIdentifierExpression("thisJoin_Point"));
@@ -384,11 +748,11 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			// further down removes them from the wrapper.
 			foreach(CodeStatement stm in ((CodeMemberMethod)Location).Statements)
 			{
-				stm.UserData["Parent"] = _Clone;
+				stm.Parent = _Clone;
 				_Clone.Statements.Add(stm);				
 			}
 			
-			((CodeTypeDeclaration)((CodeMemberMethod)Location).UserData["Parent"]).Members.Add(_Clone);
+			((CodeTypeDeclaration)((CodeMemberMethod)Location).Parent).Members.Add(_Clone);
 			
 			((CodeMemberMethod)Location).Statements.Clear();
 		}
@@ -513,90 +877,9 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// A join point where the field access is specified
 	/// This serves as an abstract class for field get and set joinpoints
 	/// </summary>
-	public abstract class CodeFieldJoinPoint : CodeJoinPoint
+	public abstract partial class CodeFieldJoinPoint : CodeJoinPoint
 	{
-		/// <summary>
-		/// The accessor property; Weave sets it, either by creating it or by finding the existing
-		/// one.
-		/// </summary>
-		protected CodeMemberProperty m;		
 		protected CodeStatementCollection Statements;
-		
-		/// <summary>
-		/// Location must be a CodeMemberField, since it is cast without a check.
-		/// </summary>
-		public CodeFieldJoinPoint(string Name, CodeMemberField Location) : base()
-		{
-			this.Name = Name;
-			this.Location = Location;
-		}
-		
-		public override string LocationName
-		{
-			get 
-			{
-				if( Location != null )
-				{
-					return ((CodeMemberField)Location).Name.ToString();
-				}
-				else 
-					return "";
-			}
-		}
-		
-		public override void Weave()
-		{
-			// The first join point on a field renames it and adds the property; later ones see the
-			// suffix and reuse that property.
-			if(!LocationName.EndsWith("_briraria_Original"))
-			{
-				string s = LocationName;
-				
-				((CodeMemberField)Location).Name = s + "_briraria_Original";
-				
-				//create the accessor method
-				m = new CodeMemberProperty();
-				
-				// The property takes the field's original name, so code that used the field now
-				// goes through the property.
-				m.Name = s;
-				
-				m.Type = ((CodeMemberField)Location).Type;
-				m.Attributes = ((CodeMemberField)Location).Attributes;
-				m.HasSet = true;
-				m.HasGet = true;
-				
-				m.UserData["Location"] = ((CodeMemberField)Location).UserData["Location"];
-				m.UserData["Parent"] = ((CodeMemberField)Location).UserData["Parent"];
-				m.Comments.AddRange(((CodeMemberField)Location).Comments);
-				
-				((CodeTypeDeclaration)((CodeMemberField)Location).UserData["Parent"]).Members.Add(m);
-				// Field.Name now has the _briraria_Original suffix, so the setter writes the renamed
-				// field.
-				m.SetAccessor.Statements.Add(new CodeSnippetStatement(((CodeMemberField)Location).Name.ToString() + " = value;"));
-				// LocationName is read again after the rename, so this returns the renamed field
-				// and not the property.
-				m.GetAccessor.Statements.Add(new CodeSnippetStatement("return " + LocationName + ";"));				
-			}
-			else
-			{
-				// Strips the 13-character "_briraria_Original" suffix to get the property name.
-				string s = TrimName(LocationName, "_briraria_Original");
-				
-				//the accessor sketch exists, get it
-				
-				foreach(CodeTypeMember mem in ((CodeTypeDeclaration)((CodeMemberField)Location).UserData["Parent"]).Members)
-				{
-					// m stays as it was if no property of that name exists, and callers then use
-					// it unchecked.
-					if(mem.Name.Equals(s) && mem is CodeMemberProperty)						
-					{
-						m = (CodeMemberProperty)mem;
-						break;
-					}
-				}
-			}
-		}
 		
 		//this method merges in the code for the field access advices - this is an internal method that removes repetition of code
 		protected virtual void WeaveAccessor(CodeStatementCollection Statements)
@@ -647,61 +930,14 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// <summary>
 	/// A join point where a method is to be advised while reading a field
 	/// </summary>
-	public class CodeFieldGetJoinPoint : CodeFieldJoinPoint
+	public partial class CodeFieldGetJoinPoint : CodeFieldJoinPoint
 	{
-		public CodeFieldGetJoinPoint(string Name, CodeMemberField Location) : base(Name, Location)
-		{
-		}
-		
-		public override string Kind
-		{
-			get 
-			{
-				return "FGET";
-			}
-		}
-		
-		public override void Weave()
-		{
-			if(!IsWeavingRequired)
-			{
-				return;
-			}
-			
-			base.Weave();
-			
-			// Wraps only the getter; a set join point on the same field wraps the setter.
-			this.WeaveAccessor(this.m.GetAccessor.Statements);
-		}
 	}
 
 	/// <summary>
 	/// A join point where a method is to be advised while writing a field
 	/// </summary>
-	public class CodeFieldSetJoinPoint : CodeFieldJoinPoint
+	public partial class CodeFieldSetJoinPoint : CodeFieldJoinPoint
 	{
-		public CodeFieldSetJoinPoint(string Name, CodeMemberField Location) : base(Name, Location)
-		{
-		}
-		
-		public override string Kind
-		{
-			get 
-			{
-				return "FSET";
-			}
-		}
-		
-		public override void Weave()
-		{
-			if(!IsWeavingRequired)
-			{
-				return;
-			}
-			base.Weave();
-			
-			// Requires base.Weave to have set m; the setter's body ends up inside the try.
-			this.WeaveAccessor(this.m.SetAccessor.Statements);			
-		}
 	}
 }

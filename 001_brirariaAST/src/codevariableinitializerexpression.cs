@@ -10,6 +10,18 @@ namespace Briraria.AST
 	]
 	public class CodeVariableInitializerExpression : CodeExpression
 	{
+		/// <summary>
+		/// Names of the values of type as the generator reads them: Normal (0) and Initialized
+		/// (1); any other value prints as stackalloc.
+		/// </summary>
+		public sealed class VariableInitializerType
+		{
+			public const int Normal = 0;
+			public const int Initialized = 1;
+
+			private VariableInitializerType() {}
+		}
+
 		/* 0: normal initializer
 		 * 1: array initializer
 		 * 2: coercion

@@ -4,10 +4,8 @@ using System.Collections;
 using System.Collections.Specialized;
 using Briraria.Utils;
 using Briraria.AST;
-using Briraria.AST.Crosscuts;
 using Briraria.AST.Crosscuts.Matching;
 using Briraria.AST.Crosscuts.JoinPoints;
-using Briraria.AST.Crosscuts.Advices;
 using Briraria.AST.Utils;
 
 namespace Briraria.AST

@@ -7,7 +7,7 @@ namespace Briraria.AST {
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-	public class CodeConstructor : CodeMemberMethod {
+	public partial class CodeConstructor : CodeMemberMethod {
 		
 		CodeExpressionCollection baseConstructorArgs;
 		CodeExpressionCollection chainedConstructorArgs;

@@ -9,7 +9,7 @@ namespace Briraria.AST {
 		ComVisible(true),
 		ClassInterface(ClassInterfaceType.AutoDispatch)
 	]	
-	public class CodeDestructor : CodeMemberMethod{
+	public partial class CodeDestructor : CodeMemberMethod{
 		
 		public CodeDestructor () {
 			ReturnType = new CodeTypeReference (" ");

@@ -11,7 +11,7 @@ namespace Briraria.AST {
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-	public class CodeEntryPointMethod : CodeMemberMethod {
+	public partial class CodeEntryPointMethod : CodeMemberMethod {
 		public CodeEntryPointMethod ()
 		{
 		}

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeFixedStatement : CodeEmbeddedStatement
+	public partial class CodeFixedStatement : CodeEmbeddedStatement
 	{
         /// <summary>
         /// Only a node type for now; the pointer declarators are kept in a separate collection
@@ -21,7 +21,7 @@ namespace Briraria.AST
     /// <summary>
     /// CodeFixedPointerDeclaratorCollection
     /// </summary>
-    public class FixedPointerDeclaratorCollection : System.Collections.CollectionBase
+    public partial class FixedPointerDeclaratorCollection : System.Collections.CollectionBase
     {
         /// <summary>
         /// Add
@@ -55,7 +55,7 @@ namespace Briraria.AST
     /// <summary>
     /// CodeFixedPointerDeclarator
     /// </summary>
-    public class FixedPointerDeclarator
+    public partial class FixedPointerDeclarator
     {
         /// <summary>
         /// Identifier

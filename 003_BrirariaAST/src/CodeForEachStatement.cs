@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeForEachStatement : CodeIterationsStatement 
+	public partial class CodeForEachStatement : CodeIterationsStatement 
 	{
 
 		/// <summary>

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeForStatement : CodeIterationsStatement
+	public partial class CodeForStatement : CodeIterationsStatement
 	{
 		/// <summary>
 		/// Expressions run after each iteration; this may be null.

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeGetAccessorDeclaration : CodeAccessorDeclaration
+	public partial class CodeGetAccessorDeclaration : CodeAccessorDeclaration
 	{
 		/// <summary>
 		/// Marker subclass that tells a get accessor apart from the other accessor kinds.

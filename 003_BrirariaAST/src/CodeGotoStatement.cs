@@ -8,8 +8,20 @@ namespace Briraria.AST
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true), Serializable]
-    public class CodeGotoStatement : CodeJumpStatement
+    public partial class CodeGotoStatement : CodeJumpStatement
     {
+        /// <summary>
+        /// Names of the kinds of Type as the generator reads them: Label (0) and Case (1); the
+        /// parameterless form (2) prints "goto default".
+        /// </summary>
+        public sealed class GotoType
+        {
+            public const int Label = 0;
+            public const int Case = 1;
+
+            private GotoType() {}
+        }
+
         /// <summary>
         /// Kind of goto: 0 means a label target, 1 means an expression target, 2 means the
         /// parameterless form. Only the field that matches the kind is set.

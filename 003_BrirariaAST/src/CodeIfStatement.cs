@@ -10,7 +10,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeIfStatement : CodeSelectionStatement 
+	public partial class CodeIfStatement : CodeSelectionStatement 
 	{
 		/// <summary>
 		/// Any of these three fields may be null; the constructors without arguments leave all

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeIndexerDeclarator : CodeObjectBase
+	public partial class CodeIndexerDeclarator : CodeObjectBase
 	{
 		/// <summary>
 		/// Identifier

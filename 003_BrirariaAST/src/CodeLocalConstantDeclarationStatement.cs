@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeLocalConstantDeclarationStatement : CodeDeclarationStatement
+	public partial class CodeLocalConstantDeclarationStatement : CodeDeclarationStatement
 	{
 		/// <summary>
 		/// Public fields with no checks; the parameterless constructor leaves both null.

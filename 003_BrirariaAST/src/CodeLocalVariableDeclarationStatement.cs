@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeLocalVariableDeclarationStatement : CodeDeclarationStatement
+	public partial class CodeLocalVariableDeclarationStatement : CodeDeclarationStatement
 	{
 		/// <summary>
 		/// One declaration may hold several declarators.

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeLocalVariableTypeExpression : CodeExpression 
+	public partial class CodeLocalVariableTypeExpression : CodeExpression 
 	{
 		/// <summary>
 		/// Base type expression; Additions holds extra type text as a plain string.

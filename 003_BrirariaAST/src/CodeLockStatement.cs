@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeLockStatement : CodeEmbeddedStatement
+	public partial class CodeLockStatement : CodeEmbeddedStatement
 	{
 		/// <summary>
 		/// The lock target and its body are public fields; the constructor requires both, though

@@ -7,7 +7,7 @@ namespace Briraria.AST {
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-	public class CodeMemberEvent : CodeTypeMember {
+	public partial class CodeMemberEvent : CodeTypeMember {
 		
 		CodeTypeReferenceCollection implementationTypes;
 		CodeTypeReference privateImplementationType;

@@ -7,7 +7,7 @@ namespace Briraria.AST {
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-	public class CodeMemberIndexer : CodeTypeMember {
+	public partial class CodeMemberIndexer : CodeTypeMember {
 		
 		bool hasGet;
 		bool hasSet;

@@ -7,7 +7,7 @@ namespace Briraria.AST {
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-	public class CodeMemberOperator : CodeSnippetTypeMember {
+	public partial class CodeMemberOperator : CodeSnippetTypeMember {
 
 		private CodeStatementCollection _Statements;
 

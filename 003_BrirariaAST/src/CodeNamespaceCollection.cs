@@ -9,7 +9,7 @@ namespace Briraria.AST
     ClassInterface(ClassInterfaceType.AutoDispatch),
     ComVisible(true),
     ]
-    public class CodeNamespaceCollection : CodeObjectCollectionBase
+    public partial class CodeNamespaceCollection : CodeObjectCollectionBase
     {
         public CodeNamespaceCollection()
         {

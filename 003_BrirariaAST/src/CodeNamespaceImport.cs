@@ -15,7 +15,7 @@ namespace Briraria.AST
 
         CodeNamespace resolved_ns;
         
-        CodeNamespaceImport()
+        protected CodeNamespaceImport()
         {
         }
 

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	ClassInterface(ClassInterfaceType.AutoDispatch),
 	ComVisible(true)
 	]
-    public class CodeNamespaceImportAlias : CodeNamespaceImport
+    public partial class CodeNamespaceImportAlias : CodeNamespaceImport
     {
         public readonly string Alias;
 

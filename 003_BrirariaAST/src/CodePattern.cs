@@ -11,7 +11,7 @@ namespace Briraria.AST
     [Serializable]
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true)]
-	public abstract class CodePattern : CodeObjectBase
+	public abstract partial class CodePattern : CodeObjectBase
     {
         public StringCollection Pattern;
         public CodeNamespace EnclosingNamespace;

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
+	public partial class CodeRemoveAccessorDeclaration : CodeAccessorDeclaration
 	{
 		/// <summary>
 		/// Marker subclass that tells a remove accessor apart from the other accessor kinds.

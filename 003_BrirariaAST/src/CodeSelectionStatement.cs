@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeSelectionStatement : CodeEmbeddedStatement
+	public partial class CodeSelectionStatement : CodeEmbeddedStatement
 	{
 		/// <summary>
 		/// Initializes a new instance of CodeSelectionStatement.

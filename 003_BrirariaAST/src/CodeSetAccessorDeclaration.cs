@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeSetAccessorDeclaration : CodeAccessorDeclaration
+	public partial class CodeSetAccessorDeclaration : CodeAccessorDeclaration
 	{
 		/// <summary>
 		/// Marker subclass that tells a set accessor apart from the other accessor kinds.

@@ -10,7 +10,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeStatementCollection : CollectionBase, CodeObject 
+	public partial class CodeStatementCollection : CollectionBase, CodeObject 
 	{
 
 		/// <summary>

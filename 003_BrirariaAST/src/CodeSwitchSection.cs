@@ -3,7 +3,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// CodeSwitchSectionCollection
 	/// </summary>
-	public class CodeSwitchSectionCollection : System.Collections.CollectionBase 
+	public partial class CodeSwitchSectionCollection : System.Collections.CollectionBase 
 	{
 		/// <summary>
 		/// Add
@@ -33,7 +33,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// CodeSwitchSection
 	/// </summary>
-	public class CodeSwitchSection: CodeObjectBase
+	public partial class CodeSwitchSection: CodeObjectBase
 	{
 		/// <summary>
 		/// Several labels can share one body of statements; the collection holds the labels and the
@@ -79,7 +79,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// CodeSwitchLabelCollection
 	/// </summary>
-	public class CodeSwitchLabelCollection : System.Collections.CollectionBase 
+	public partial class CodeSwitchLabelCollection : System.Collections.CollectionBase 
 	{
 		/// <summary>
 		/// Add
@@ -110,7 +110,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// CodeSwitchLabel
 	/// </summary>
-	public class CodeSwitchLabel
+	public partial class CodeSwitchLabel
 	{
 		public CodeExpression Expression;
 		/// <summary>

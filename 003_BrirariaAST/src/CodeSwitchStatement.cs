@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeSwitchStatement : CodeSelectionStatement 
+	public partial class CodeSwitchStatement : CodeSelectionStatement 
 	{
 		private CodeExpression condition;
 		private CodeSwitchSectionCollection block;

@@ -8,7 +8,7 @@ namespace Briraria.AST
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true), Serializable]
-    public class CodeThrowStatement : CodeJumpStatement
+    public partial class CodeThrowStatement : CodeJumpStatement
     {
         /// <summary>
         /// There is only a getter, so the expression is fixed at construction and may be null.

@@ -9,8 +9,20 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeTryStatement : CodeEmbeddedStatement
+	public partial class CodeTryStatement : CodeEmbeddedStatement
 	{
+		/// <summary>
+		/// Names of the kinds of Type as the generator reads them.
+		/// </summary>
+		public sealed class TryStatementType
+		{
+			public const int CatchedOnly = 0;
+			public const int CatchedwithFinally = 1;
+			public const int FinallyOnly = 2;
+
+			private TryStatementType() {}
+		}
+
 		/// <summary>
 		/// Kind 0: try with catch clauses only, so FinallyBlock stays null.
 		/// </summary>
@@ -115,7 +127,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CatchClauseCollection : System.Collections.CollectionBase 
+	public partial class CatchClauseCollection : System.Collections.CollectionBase 
 	{
 		/// <summary>
 		/// Add
@@ -147,7 +159,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CatchClause : CodeObjectBase
+	public partial class CatchClause : CodeObjectBase
 	{
 		private CatchArgs _Args;
 		private CodeBlockStatement block;
@@ -197,7 +209,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CatchArgs : CodeObjectBase
+	public partial class CatchArgs : CodeObjectBase
 	{
 		private CodeTypeReference type;
 		private string identifier;

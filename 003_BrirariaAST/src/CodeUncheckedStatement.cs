@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeUnCheckedStatement : CodeEmbeddedStatement
+	public partial class CodeUnCheckedStatement : CodeEmbeddedStatement
 	{
 		/// <summary>
 		/// The unchecked block; it is assigned through the property.

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeUnsafeStatement : CodeEmbeddedStatement
+	public partial class CodeUnsafeStatement : CodeEmbeddedStatement
 	{
 		/// <summary>
 		/// The unsafe block; it is assigned through the property.

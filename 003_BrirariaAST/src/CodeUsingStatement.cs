@@ -9,7 +9,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeUsingStatement : CodeEmbeddedStatement
+	public partial class CodeUsingStatement : CodeEmbeddedStatement
 	{
 		/// <summary>
 		/// One of these two fields supplies the resource, either a declaration or an expression;

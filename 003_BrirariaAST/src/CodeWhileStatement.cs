@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
-	public class CodeWhileStatement : CodeIterationsStatement 
+	public partial class CodeWhileStatement : CodeIterationsStatement 
 	{
 
 		private CodeEmbeddedStatement _Statement;

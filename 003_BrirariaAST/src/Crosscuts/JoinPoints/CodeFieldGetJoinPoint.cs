@@ -4,7 +4,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// <summary>
 	/// Represents a static join point that refers to a code reference to read a field.
 	/// </summary>
-	public class CodeFieldGetJoinPoint : CodeFieldJoinPoint
+	public partial class CodeFieldGetJoinPoint : CodeFieldJoinPoint
 	{
 		/// <summary>
 		/// Initializes a new instance of the CodeFieldGetJoinPoint class.

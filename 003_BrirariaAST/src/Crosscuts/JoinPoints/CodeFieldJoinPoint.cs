@@ -6,7 +6,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
     /// Join point for reading or writing a field. Weaving works on m, a property cloned from the
     /// field f, and wraps one of its accessors in a try/finally that carries the advice.
     /// </summary>
-    public abstract class CodeFieldJoinPoint : CodeJoinPoint
+    public abstract partial class CodeFieldJoinPoint : CodeJoinPoint
     {
 		protected CodeMemberProperty m;
 		protected CodeMemberField f;

@@ -4,7 +4,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// <summary>
 	/// Represents a join point that refers to a code reference to write a field.
 	/// </summary>
-	public class CodeFieldSetJoinPoint : CodeFieldJoinPoint
+	public partial class CodeFieldSetJoinPoint : CodeFieldJoinPoint
 	{
 		/// <summary>
 		/// Initializes a new instance of the CodeFieldSetJoinPoint class.

@@ -3,7 +3,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 	/// <summary>
 	/// Represents an executable region join point that refers to a selection statement: if-then-else.
 	/// </summary>
-	public class CodeIfStatementJoinPoint : CodeStatementJoinPoint
+	public partial class CodeIfStatementJoinPoint : CodeStatementJoinPoint
 	{
 		/// <summary>
 		/// Initializes a new instance of the CodeIfStatementJoinPoint class.

@@ -1,7 +1,7 @@
 namespace Briraria.AST.Crosscuts.JoinPoints
 {
 	using System;
-	public class CodeIterationStatementJoinPoint : CodeStatementJoinPoint
+	public partial class CodeIterationStatementJoinPoint : CodeStatementJoinPoint
 	{
 
 		public CodeIterationStatementJoinPoint(string Name,CodeIterationsStatement Location )

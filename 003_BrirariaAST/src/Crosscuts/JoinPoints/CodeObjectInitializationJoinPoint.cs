@@ -4,7 +4,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 	/// <summary>
 	/// Join point for running a constructor.
 	/// </summary>
-	public class CodeObjectInitializationJoinPoint : CodeExecutionJoinPoint
+	public partial class CodeObjectInitializationJoinPoint : CodeExecutionJoinPoint
 	{
 		public CodeObjectInitializationJoinPoint(string Name,CodeConstructor Location )
 			:base(Name,Location)

@@ -5,7 +5,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 	/// Join point at a single statement. Weaving replaces the statement with a block whose
 	/// try/finally runs the advice around it.
 	/// </summary>
-	public abstract class CodeStatementJoinPoint : CodeJoinPoint
+	public abstract partial class CodeStatementJoinPoint : CodeJoinPoint
 	{
 		private CodeTypeMember	EnclosingTypeMember;
 		/// <summary>
@@ -88,7 +88,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 			// condition stored by the initializations is therefore evaluated after before advice.
 			this.AddInitializations(FinallyStatement.Block.Block);
 			// The original statement object moves into the try block; no copy is made.
-			FinallyStatement.Block.Block.Add(this.Location);
+			FinallyStatement.Block.Block.Add((CodeStatement)this.Location);
 
 			if (this.afterStatements != null || this.InstanceLevelAfter)
 			{
@@ -100,7 +100,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 
 			ASTFactory.ReplaceStatement(
 				ParentStatements, /* where the code is located in. */
-				this.Location,/* the point of code (expression, statement, etc...) */
+				(CodeStatement)this.Location,/* the point of code (expression, statement, etc...) */
 				Weaving);/* the replacing code */
 			
 		}

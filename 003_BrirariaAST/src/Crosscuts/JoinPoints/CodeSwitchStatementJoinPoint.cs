@@ -3,7 +3,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 	/// <summary>
 	/// Represents an executable region join point that refers to a selection statement: switch.
 	/// </summary>
-	public class CodeSwitchStatementJoinPoint : CodeStatementJoinPoint
+	public partial class CodeSwitchStatementJoinPoint : CodeStatementJoinPoint
 	{
 		/// <summary>
 		/// Initializes a new instance of the CodeSwitchStatementJoinPoint class.

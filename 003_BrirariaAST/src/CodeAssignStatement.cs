@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// An assignment statement (Left = Right;).
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeAssignStatement : CodeStatement
+	{
+		private CodeExpression left;
+		private CodeExpression right;
+
+		public CodeAssignStatement(CodeExpression left, CodeExpression right)
+		{
+			this.left = left;
+			this.right = right;
+		}
+
+		public CodeExpression Left
+		{
+			get { return left; }
+			set { left = value; }
+		}
+
+		public CodeExpression Right
+		{
+			get { return right; }
+			set { right = value; }
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// The arguments of an attribute.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.AutoDispatch)]
+	[ComVisible(true), Serializable]
+	public class CodeAttributeArgumentCollection : CollectionBase
+	{
+		/// <summary>
+		/// Gets or sets the item at the given index.
+		/// </summary>
+		public CodeAttributeArgument this[int index]
+		{
+			get { return (CodeAttributeArgument) List[index]; }
+			set { List[index] = value; }
+		}
+
+		/// <summary>
+		/// Adds an item at the end.
+		/// </summary>
+		/// <param name="value">item to add</param>
+		/// <returns>index of the added item</returns>
+		public int Add(CodeAttributeArgument value)
+		{
+			return List.Add(value);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Briraria.AST
+{
+	/// <summary>
+	/// Kinds of CodeVariableInitializerExpression.type (int): 0 an expression, 1 an array
+	/// initializer, 2 stackalloc.
+	/// </summary>
+	public sealed class CodeVariableInitializerExpressionType
+	{
+		public const int Expression = 0;
+		public const int ArrayInitializerExpression = 1;
+		public const int StackAlloc = 2;
+
+		private CodeVariableInitializerExpressionType() {}
+	}
+}
