@@ -2418,14 +2418,14 @@ namespace Briraria.CodeGeneration {
 
 		protected void GenerateNamespaceImport (CodeNamespaceImport import)
 		{
-			// Aliased imports are written as "using Namespace = Alias;", with the namespace first.
+			// Aliased imports are written as "using Alias = Namespace;", with the alias first.
 			CodeNamespaceImportAlias importAlias = import as CodeNamespaceImportAlias;
 			
 			if (importAlias != null) {
 				Output.Write ("using ");
-				Output.Write (import.Namespace);
-				Output.Write (" = ");
 				Output.Write (importAlias.Alias);
+				Output.Write (" = ");
+				Output.Write (import.Namespace);
 				Output.WriteLine (';');
 			}
 			else {
