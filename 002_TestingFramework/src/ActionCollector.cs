@@ -1,5 +1,6 @@
 using System;
 using Briraria.AST;
+using Briraria.Analysis;
 using Briraria.Parser;
 
 namespace TestingFramework

@@ -5,6 +5,7 @@ namespace Briraria.Weaver {
 	using Briraria.Utils;
 	using Briraria.AST;
 	using Briraria.AST.Crosscuts.JoinPoints;
+	using ActionCollector = TestingFramework.ActionCollector;
 
 	/// <summary>
 	/// Runs five visitor passes over the program; each pass sets up the collectors or builders it
