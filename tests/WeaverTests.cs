@@ -40,7 +40,7 @@ namespace WeaveDemo
 	{
 		before() : execution(* WeaveDemo.Account.Deposit(..)) { Console.WriteLine(""before "" + thisJoinPoint.Kind); }
 		after() : execution(* WeaveDemo.Account.Deposit(..)) { Console.WriteLine(""after""); }
-		after() : execution(* WeaveDemo.Account.Deposit(..)) : Logged();
+		after(Account acc) : this(acc) && execution(* WeaveDemo.Account.Deposit(..)) : Logged(acc);
 		object around() : execution(* WeaveDemo.Account.Total(..))
 		{
 			Console.WriteLine(""around in"");
@@ -49,7 +49,7 @@ namespace WeaveDemo
 			return r;
 		}
 		before() : fget(* WeaveDemo.Account.balance) { Console.WriteLine(""get balance""); }
-		public void Logged() { Console.WriteLine(""logged""); }
+		public void Logged(Account acc) { Console.WriteLine(""logged "" + acc.balance); }
 	}
 	public instancelevel aspect Watch
 	{
@@ -85,8 +85,8 @@ namespace WeaveDemo
 				r[2].Replace("\r", "").Trim().Split('\n'));
 
 			// Watch runs only for a, the object attached to it.
-			Assert.Equal(new string[] { "before EXECUTION", "watched", "deposit 1", "get balance", "after", "logged",
-				"before EXECUTION", "deposit 2", "get balance", "after", "logged",
+			Assert.Equal(new string[] { "before EXECUTION", "watched", "deposit 1", "get balance", "after", "get balance", "logged 1",
+				"before EXECUTION", "deposit 2", "get balance", "after", "get balance", "logged 2",
 				"around in", "total", "get balance", "around out", "result 1" }, r[5].Replace("\r", "").Trim().Split('\n'));
 		}
 

@@ -55,7 +55,7 @@ namespace Briraria.AST
                     CodeJoinPoint jp = (CodeJoinPoint)enumerator.Current;
 
                     // see if the pointcut has args pointcut
-                    for (int i = 0; i < Parameters.Count - 1; i++)
+                    for (int i = 0; i < Parameters.Count; i++)
                     {
                         switch(Binding[i].Binding)
                         {
