@@ -1,0 +1,86 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using Xunit;
+
+namespace Briraria.Tests
+{
+	/// <summary>
+	/// CodeCov run as its users run it: mono CodeCov.exe on the example project. The test-runner
+	/// window stays open, so the process is stopped once the coverage table is printed.
+	/// </summary>
+	public class CodeCovTests
+	{
+		private static string RunCodeCov(string folder, out int exitCode, params string[] args)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono",
+				"\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CodeCov.exe") + "\" " + string.Join(" ", args));
+			psi.WorkingDirectory = folder;
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			StringBuilder output = new StringBuilder();
+			using (Process p = Process.Start(psi))
+			{
+				string line;
+				while ((line = p.StandardOutput.ReadLine()) != null)
+				{
+					output.AppendLine(line);
+					if (line.Contains("Number of join points instrumented"))
+					{
+						p.Kill();
+						break;
+					}
+				}
+				p.WaitForExit();
+				exitCode = p.ExitCode;
+			}
+			return output.ToString();
+		}
+
+		private static string Folder(params string[] files)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "codecov-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			for (int i = 0; i < files.Length; i += 2)
+				File.WriteAllText(Path.Combine(folder, files[i]), files[i + 1]);
+			return folder;
+		}
+
+		[Fact]
+		public void ExampleTestsRunAndReportTheCoverageOfTheSelectedCode()
+		{
+			string example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../example");
+			string folder = Folder();
+			foreach (string f in Directory.GetFiles(example, "*.cs"))
+				File.Copy(f, Path.Combine(folder, Path.GetFileName(f)));
+			int exitCode;
+			string output = RunCodeCov(folder, out exitCode, "/out:example.dll", "Account.cs", "AccountFixture.cs", "Coverage.cs");
+
+			Assert.Contains("CodeCov Framework version 0.01", output);
+			Assert.Contains("This join point was excluded Bank.AccountFixture.DepositAddsToBalance", output);
+			Assert.Contains("Total number of join points in the program: 7 out of which 6 instrumented.", output);
+			Assert.True(File.Exists(Path.Combine(folder, "example.dll")), output);
+			Assert.Contains("1 passed, 0 failed", output);
+			// Deposit runs twice and reads the field three times; the interest code never runs.
+			foreach (string point in new string[] { "EXECUTION:Account.cs:10:2", "IfStatement:Account.cs:12:2",
+				"FGET:Account.cs:8:3", "FSET:Account.cs:8:1", "EXECUTION:Account.cs:19:0", "IterationStatement:Account.cs:21:0" })
+				Assert.Contains(point + Environment.NewLine, output);
+			Assert.DoesNotContain("AccountFixture.cs:", output);
+			Assert.Contains("Percentage Coverage for this Concern was :66.66", output);
+		}
+
+		[Fact]
+		public void SyntaxErrorStopsCodeCovWithTheErrorReported()
+		{
+			string folder = Folder("Bad.cs", "class Bad\n{\n\tint M() { return ; + }\n}\n");
+			int exitCode;
+			string output = RunCodeCov(folder, out exitCode, "Bad.cs");
+
+			Assert.Equal(255, exitCode);
+			Assert.Contains("Bad.cs(3,", output);
+			Assert.Contains("Error encountered", output);
+			Assert.DoesNotContain("Total number of join points", output);
+		}
+	}
+}
