@@ -53,11 +53,13 @@ namespace Briraria.Tests
 		public void CompiledUnitRunsThroughTheAssembly()
 		{
 			string name, file;
-			int errors = Compile("using Alias = System.Text;\nnamespace {0}\n{\n\tpublic class Calc\n\t{\n\t\tpublic static int Twice(int x) { return new Alias.StringBuilder(\"ab\").Length * x; }\n\t}\n}\n", out name, out file);
+			int errors = Compile("using Alias = System.Text;\nnamespace {0}\n{\n\tpublic class Calc\n\t{\n\t\tpublic static int Twice(int x) { return new Alias.StringBuilder(\"ab\").Length * x; }\n\t\tpublic static string Literals() { return (1.0 / 4) + \" \" + (1L << 40) + \" \" + (1.5m + 1); }\n\t}\n}\n", out name, out file);
 
 			Assert.Equal(0, errors);
 			Type calc = Assembly.LoadFrom(Path.Combine(Path.GetTempPath(), name + ".dll")).GetType(name + ".Calc");
 			Assert.Equal(42, calc.GetMethod("Twice").Invoke(null, new object[] { 21 }));
+			// Literals keep their type through the generator: double division, a long shift, a decimal.
+			Assert.Equal("0.25 1099511627776 2.5", calc.GetMethod("Literals").Invoke(null, null));
 		}
 
 		[Fact]

@@ -507,7 +507,7 @@ namespace Briraria.CodeGeneration {
 					Output.Write (((ulong)e.Value).ToString());
 					break;
 				case Primitive.Int64:
-					Output.Write (((long)e.Value).ToString());
+					Output.Write (((long)e.Value).ToString() + "L");
 					break;
 				case Primitive.Float:
 					GenerateSingleFloatValue ((float)e.Value);
@@ -2570,13 +2570,13 @@ namespace Briraria.CodeGeneration {
 		protected virtual void GenerateDoubleValue (double d)
 		{
 			// InvariantCulture ensures a '.' decimal separator whatever the machine's culture, so
-			// 1.5 never comes out as "1,5".
-			Output.Write(d.ToString(CultureInfo.InvariantCulture));
+			// 1.5 never comes out as "1,5". The D suffix keeps 1.0 a double when it prints as "1".
+			Output.Write(d.ToString(CultureInfo.InvariantCulture) + "D");
 		}
 
 		protected virtual void GenerateDecimalValue (decimal d) 
 		{
-			Output.Write(d.ToString(CultureInfo.InvariantCulture));
+			Output.Write(d.ToString(CultureInfo.InvariantCulture) + "M");
 		}
 
 		protected virtual void GenerateSingleFloatValue (float d) 

@@ -386,7 +386,7 @@ namespace Briraria.Parser
 		/// </summary>
 		private CodeExpression ParseKeywordExpression(Token first)
 		{
-			if (IsPredefinedType(first))
+			if (IsPredefinedType(first) && IsOperatorAt(1, "."))
 				return At(new CodeTypeReferenceExpression(ParseNonArrayType()), first);
 			switch (first.Text)
 			{

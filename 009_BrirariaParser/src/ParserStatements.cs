@@ -137,7 +137,7 @@ namespace Briraria.Parser
 				}
 			}
 			CodeStatement s;
-			if (IsLocalDeclarationAhead())
+			if (IsLocalDeclarationAhead() || IsPredefinedType(first) && !IsOperatorAt(1, "."))
 				s = ParseLocalVariables();
 			else
 			{
