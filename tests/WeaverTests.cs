@@ -33,6 +33,7 @@ namespace WeaveDemo
 			Console.WriteLine(""deposit "" + n);
 			if(n > Limit) Console.WriteLine(""big"");
 			balance = balance + n;
+			lock(this) if(n < 0) Console.WriteLine(""negative"");
 		}
 		public int Total() { Console.WriteLine(""total""); return balance; }
 	}

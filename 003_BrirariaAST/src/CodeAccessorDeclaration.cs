@@ -14,7 +14,7 @@ namespace Briraria.AST
 		private CodeStatementCollection statements;
 
 		/// <summary>
-		/// Gets or sets the attributes of the accessor.
+		/// Gets the attributes of the accessor.
 		/// </summary>
 		public CodeAttributeDeclarationCollection CustomAttributes
 		{
@@ -24,7 +24,6 @@ namespace Briraria.AST
 					customAttributes = new CodeAttributeDeclarationCollection();
 				return customAttributes;
 			}
-			set { customAttributes = value; }
 		}
 
 		/// <summary>

@@ -28,12 +28,11 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets the element type.
+		/// Gets the element type.
 		/// </summary>
 		public CodeTypeReference CreateType
 		{
 			get { return createType; }
-			set { createType = value; }
 		}
 
 		/// <summary>

@@ -22,13 +22,11 @@ namespace Briraria.AST
 		public CodeExpression Left
 		{
 			get { return left; }
-			set { left = value; }
 		}
 
 		public CodeExpression Right
 		{
 			get { return right; }
-			set { right = value; }
 		}
 	}
 }

@@ -13,8 +13,6 @@ namespace Briraria.AST
 		private CodeEventReferenceExpression eventRef;
 		private CodeExpression listener;
 
-		public CodeAttachEventStatement() {}
-
 		public CodeEventReferenceExpression Event
 		{
 			get { return eventRef; }

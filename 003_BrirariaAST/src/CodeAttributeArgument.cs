@@ -20,7 +20,6 @@ namespace Briraria.AST
 		public CodeExpression Value
 		{
 			get { return value; }
-			set { this.value = value; }
 		}
 	}
 }

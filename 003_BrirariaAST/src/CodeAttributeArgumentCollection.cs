@@ -12,15 +12,6 @@ namespace Briraria.AST
 	public class CodeAttributeArgumentCollection : CollectionBase
 	{
 		/// <summary>
-		/// Gets or sets the item at the given index.
-		/// </summary>
-		public CodeAttributeArgument this[int index]
-		{
-			get { return (CodeAttributeArgument) List[index]; }
-			set { List[index] = value; }
-		}
-
-		/// <summary>
 		/// Adds an item at the end.
 		/// </summary>
 		/// <param name="value">item to add</param>

@@ -20,7 +20,6 @@ namespace Briraria.AST
 		public string Name
 		{
 			get { return name; }
-			set { name = value; }
 		}
 	}
 }

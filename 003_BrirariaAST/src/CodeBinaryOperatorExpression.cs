@@ -24,19 +24,16 @@ namespace Briraria.AST
 		public CodeExpression Left
 		{
 			get { return left; }
-			set { left = value; }
 		}
 
 		public CodeBinaryOperatorType Operator
 		{
 			get { return _Operator; }
-			set { _Operator = value; }
 		}
 
 		public CodeExpression Right
 		{
 			get { return right; }
-			set { right = value; }
 		}
 	}
 }

@@ -22,13 +22,11 @@ namespace Briraria.AST
 		public CodeTypeReference TargetType
 		{
 			get { return targetType; }
-			set { targetType = value; }
 		}
 
 		public CodeExpression Expression
 		{
 			get { return expression; }
-			set { expression = value; }
 		}
 	}
 }

@@ -20,7 +20,6 @@ namespace Briraria.AST
 		public CodeExpression Expression
 		{
 			get { return expression; }
-			set { expression = value; }
 		}
 	}
 }

@@ -23,12 +23,11 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets the text.
+		/// Gets the text.
 		/// </summary>
 		public string Text
 		{
 			get { return text; }
-			set { text = value; }
 		}
 
 		/// <summary>

@@ -20,7 +20,6 @@ namespace Briraria.AST
 		public CodeComment Comment
 		{
 			get { return comment; }
-			set { comment = value; }
 		}
 	}
 }

@@ -12,12 +12,11 @@ namespace Briraria.AST
 	public class CodeCommentStatementCollection : CollectionBase
 	{
 		/// <summary>
-		/// Gets or sets the item at the given index.
+		/// Gets the item at the given index.
 		/// </summary>
 		public CodeCommentStatement this[int index]
 		{
 			get { return (CodeCommentStatement) List[index]; }
-			set { List[index] = value; }
 		}
 
 		/// <summary>

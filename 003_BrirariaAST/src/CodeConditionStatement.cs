@@ -14,8 +14,6 @@ namespace Briraria.AST
 		private CodeStatementCollection trueStatements = new CodeStatementCollection();
 		private CodeStatementCollection falseStatements = new CodeStatementCollection();
 
-		public CodeConditionStatement() {}
-
 		public CodeExpression Condition
 		{
 			get { return condition; }

@@ -22,13 +22,11 @@ namespace Briraria.AST
 		public FieldDirection Direction
 		{
 			get { return direction; }
-			set { direction = value; }
 		}
 
 		public CodeExpression Expression
 		{
 			get { return expression; }
-			set { expression = value; }
 		}
 	}
 }

@@ -14,11 +14,5 @@ namespace Briraria.AST
 		/// Initializes a new instance of CodeExpression.
 		/// </summary>
 		public CodeExpression() {}
-
-		/// <summary>
-		/// Initializes a new instance of CodeExpression at the given location.
-		/// </summary>
-		/// <param name="location">location in source code</param>
-		public CodeExpression(CodeLinePragma location) : base(location) {}
 	}
 }

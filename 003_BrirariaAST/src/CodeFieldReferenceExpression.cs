@@ -23,13 +23,11 @@ namespace Briraria.AST
 		public CodeExpression TargetObject
 		{
 			get { return targetObject; }
-			set { targetObject = value; }
 		}
 
 		public string FieldName
 		{
 			get { return fieldName; }
-			set { fieldName = value; }
 		}
 	}
 }

@@ -15,8 +15,6 @@ namespace Briraria.AST
 		private CodeStatement incrementStatement;
 		private CodeStatementCollection statements = new CodeStatementCollection();
 
-		public CodeIterationStatement() {}
-
 		public CodeStatement InitStatement
 		{
 			get { return initStatement; }

@@ -22,12 +22,6 @@ namespace Briraria.AST
 		public CodeMemberMethod() {}
 
 		/// <summary>
-		/// Initializes a new instance of CodeMemberMethod at the given location.
-		/// </summary>
-		/// <param name="location">location in source code</param>
-		public CodeMemberMethod(CodeLinePragma location) : base(location) {}
-
-		/// <summary>
 		/// Gets or sets the return type; System.Void unless set.
 		/// </summary>
 		public CodeTypeReference ReturnType

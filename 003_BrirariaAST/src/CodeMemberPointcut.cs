@@ -33,10 +33,6 @@ namespace Briraria.AST
 			{
 				return _Pointcuts;
 			}
-			set
-			{
-				_Pointcuts = value;
-			}
 		}
 	}
 }

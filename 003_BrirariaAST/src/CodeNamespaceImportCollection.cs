@@ -12,12 +12,11 @@ namespace Briraria.AST
 	public class CodeNamespaceImportCollection : CollectionBase
 	{
 		/// <summary>
-		/// Gets or sets the item at the given index.
+		/// Gets the item at the given index.
 		/// </summary>
 		public CodeNamespaceImport this[int index]
 		{
 			get { return (CodeNamespaceImport) List[index]; }
-			set { List[index] = value; }
 		}
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 
 namespace Briraria.AST
 {
@@ -21,14 +20,6 @@ namespace Briraria.AST
 		/// Gets the location in source code; never null (CodeLinePragma.Undefined when unknown).
 		/// </summary>
 		CodeLinePragma SourceLocation
-		{
-			get;
-		}
-
-		/// <summary>
-		/// Gets the user data of this node.
-		/// </summary>
-		IDictionary UserData
 		{
 			get;
 		}

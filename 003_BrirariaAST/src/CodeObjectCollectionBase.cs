@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Specialized;
 using System.Runtime.InteropServices;
 
 namespace Briraria.AST
@@ -13,10 +12,6 @@ namespace Briraria.AST
 	public abstract class CodeObjectCollectionBase : CollectionBase, CodeObject
 	{
 		private CodeObject parent;
-		/// <summary>
-		/// Created on first read.
-		/// </summary>
-		private IDictionary userData;
 
 		/// <summary>
 		/// Gets or sets the node that holds this collection.
@@ -33,19 +28,6 @@ namespace Briraria.AST
 		public virtual CodeLinePragma SourceLocation
 		{
 			get { return CodeLinePragma.Undefined; }
-		}
-
-		/// <summary>
-		/// Gets the user data.
-		/// </summary>
-		public IDictionary UserData
-		{
-			get
-			{
-				if (userData == null)
-					userData = new ListDictionary();
-				return userData;
-			}
 		}
 	}
 }

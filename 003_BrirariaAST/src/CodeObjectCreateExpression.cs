@@ -37,7 +37,6 @@ namespace Briraria.AST
 		public CodeTypeReference CreateType
 		{
 			get { return createType; }
-			set { createType = value; }
 		}
 
 		public CodeExpressionCollection Parameters

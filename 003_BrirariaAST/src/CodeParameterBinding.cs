@@ -23,7 +23,7 @@ namespace Briraria.AST
 				if (bnd[i].Binding != CodeParameterBindingType.NONE)
 					continue;
 
-				if (bnd[i].Param.Type != null && bnd[i].Param.Type.BaseType == "Briraria.Runtime.AroundADP")
+				if (bnd[i].Param.Type.BaseType == "Briraria.Runtime.AroundADP")
 				{
 					bnd[i].Binding = CodeParameterBindingType.AROUNDPTR;
 					continue;

@@ -8,7 +8,7 @@ namespace Briraria.AST
 	/// <summary>
 	/// A pointcut expression. Single holds a designator in PCD; Paren and Not hold an expression in
 	/// Left; the binary kinds hold their left operand in Left and their right operand in PCD, or in
-	/// Right when it is an expression. The constructors do not set the operands' Parent.
+	/// the expression the constructor was given. The constructors do not set the operands' Parent.
 	/// </summary>
 	[Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
 	public class CodePointcutExpression : CodeObjectBase, ICloneable
@@ -61,19 +61,11 @@ namespace Briraria.AST
 		public CodePointcutExpression Left
 		{
 			get { return left; }
-			set { left = value; }
-		}
-
-		public CodePointcutExpression Right
-		{
-			get { return right; }
-			set { right = value; }
 		}
 
 		public CodePointcutDesignator PCD
 		{
 			get { return pcd; }
-			set { pcd = value; }
 		}
 
 		public object Clone()

@@ -24,12 +24,11 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets the value.
+		/// Gets the value.
 		/// </summary>
 		public object Value
 		{
 			get { return _Value; }
-			set { _Value = value; }
 		}
 
 		/// <summary>

@@ -4,18 +4,11 @@ using System.Runtime.InteropServices;
 namespace Briraria.AST
 {
 	/// <summary>
-	/// A compile unit given as literal source text.
+	/// A compile unit given as literal source text, known only to the announcer.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
 	public class CodeSnippetCompileUnit : CodeCompileUnit
 	{
-		private string _Value;
-
-		public string Value
-		{
-			get { return _Value; }
-			set { _Value = value; }
-		}
 	}
 }

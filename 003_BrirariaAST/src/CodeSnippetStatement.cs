@@ -18,12 +18,11 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets the source text, written as it is.
+		/// Gets the source text, written as it is.
 		/// </summary>
 		public string Value
 		{
 			get { return value; }
-			set { this.value = value; }
 		}
 	}
 }

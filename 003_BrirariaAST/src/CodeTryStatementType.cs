@@ -11,7 +11,6 @@ namespace Briraria.AST
 		public const int CatchOnly = 0;
 		public const int Full = 1;
 		public const int FinallyOnly = 2;
-		public const int TryOnly = 3;
 
 		private CodeTryStatementType() {}
 	}

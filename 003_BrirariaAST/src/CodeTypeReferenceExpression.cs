@@ -20,7 +20,6 @@ namespace Briraria.AST
 		public CodeTypeReference Type
 		{
 			get { return type; }
-			set { type = value; }
 		}
 	}
 }

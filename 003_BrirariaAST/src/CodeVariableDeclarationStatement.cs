@@ -29,22 +29,19 @@ namespace Briraria.AST
 		public CodeTypeReference Type
 		{
 			get { return type; }
-			set { type = value; }
 		}
 
 		public string Name
 		{
 			get { return name; }
-			set { name = value; }
 		}
 
 		/// <summary>
-		/// Gets or sets the initial value; null for none.
+		/// Gets the initial value; null for none.
 		/// </summary>
 		public CodeExpression InitExpression
 		{
 			get { return initExpression; }
-			set { initExpression = value; }
 		}
 	}
 }

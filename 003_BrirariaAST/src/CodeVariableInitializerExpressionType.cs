@@ -8,9 +8,7 @@ namespace Briraria.AST
 	/// </summary>
 	public sealed class CodeVariableInitializerExpressionType
 	{
-		public const int Expression = 0;
 		public const int ArrayInitializerExpression = 1;
-		public const int StackAlloc = 2;
 
 		private CodeVariableInitializerExpressionType() {}
 	}

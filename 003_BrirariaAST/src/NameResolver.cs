@@ -20,9 +20,6 @@ namespace Briraria.AST.Utils
 		/// </summary>
 		public static CodeTypeDeclaration LookUpName(string typeName, CodeTypeDeclaration scope)
 		{
-			if (typeName == null || scope == null)
-				return null;
-
 			for (CodeObject p = scope; p != null; p = p.Parent)
 			{
 				CodeTypeDeclaration found = null;

@@ -8,7 +8,7 @@ namespace Briraria.Weaver
 	/// <summary>
 	/// Third pass: builds the program's join points, in the order the walk meets them, each named
 	/// by ASTFactory.FullName of its node. Code inside aspects and advice bodies, members without a
-	/// body, members of enums, interfaces and delegates, and constant or read-only fields give none.
+	/// body, members of enums and interfaces, and constant or read-only fields give none.
 	/// </summary>
 	public class JoinPointCollector : CompilerPass
 	{
@@ -118,7 +118,7 @@ namespace Briraria.Weaver
 
 		/// <summary>
 		/// A member gets join points unless it has no body or lies in an aspect (at any depth), an
-		/// enum, an interface or a delegate.
+		/// enum or an interface.
 		/// </summary>
 		private bool IsWoven(CodeTypeMember member)
 		{
@@ -130,7 +130,7 @@ namespace Briraria.Weaver
 					return false;
 
 			CodeTypeDeclaration ctd = ASTFactory.EnclosingTypeDeclaration(member);
-			return ctd != null && !ctd.IsEnum && !ctd.IsInterface && !(ctd is CodeTypeDelegate);
+			return ctd != null && !ctd.IsEnum && !ctd.IsInterface;
 		}
 
 		/// <summary>

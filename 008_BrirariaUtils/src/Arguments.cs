@@ -20,9 +20,5 @@ namespace Briraria.Utils
 		/// </summary>
 		[CommandLineArgument(CommandLineArgumentType.Multiple, "r")]
 		public string[] reference = null;
-
-		public Arguments()
-		{
-		}
 	}
 }

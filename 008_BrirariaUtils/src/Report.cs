@@ -38,21 +38,33 @@ namespace Briraria.Utils
 			warnings.Clear();
 		}
 
+		/// <summary>
+		/// Adds an error without a place.
+		/// </summary>
 		public static void Error(int code, string text)
 		{
 			errors.Add(Format("error", code, null, text));
 		}
 
+		/// <summary>
+		/// Adds an error at a line of a file.
+		/// </summary>
 		public static void Error(int code, string file, int line, string text)
 		{
 			errors.Add(Format("error", code, file + "(" + line + ")", text));
 		}
 
+		/// <summary>
+		/// Adds an error at a line and column of a file.
+		/// </summary>
 		public static void Error(int code, string file, int line, int column, string text)
 		{
 			errors.Add(Format("error", code, file + "(" + line + "," + column + ")", text));
 		}
 
+		/// <summary>
+		/// Adds a warning at a line and column of a file.
+		/// </summary>
 		public static void Warning(int code, string file, int line, int column, string text)
 		{
 			warnings.Add(Format("warning", code, file + "(" + line + "," + column + ")", text));

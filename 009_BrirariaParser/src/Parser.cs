@@ -124,15 +124,6 @@ namespace Briraria.Parser
 		}
 
 		/// <summary>
-		/// The index of the current token, saved and restored to look ahead.
-		/// </summary>
-		internal int Position
-		{
-			get { return position; }
-			set { position = value; }
-		}
-
-		/// <summary>
 		/// True when the current token is the keyword or operator given.
 		/// </summary>
 		internal bool Is(string text)

@@ -44,12 +44,10 @@ namespace Briraria.Parser
 		/// </summary>
 		private bool IsAroundStart()
 		{
-			int start = position;
-			bool result = false;
-			if (SkipTypeForDeclaration() && IsWord("around") && IsOperatorAt(1, "("))
-				result = IsOperatorAt(ClosingParenthesis(1) + 1, ":");
-			position = start;
-			return result;
+			bool certain;
+			int end = ScanTypeAhead(0, out certain);
+			return end > 0 && Peek(end).Kind == TokenKind.Identifier && Peek(end).Text == "around" && IsOperatorAt(end + 1, "(")
+				&& IsOperatorAt(ClosingParenthesis(end + 1) + 1, ":");
 		}
 
 		/// <summary>
@@ -118,7 +116,6 @@ namespace Briraria.Parser
 			CodePointcutExpression pointcut = ParsePointcut();
 			if (kind == "after" && Accept(":"))
 			{
-				Token methodToken = Current;
 				string method = ExpectIdentifier();
 				CodeParameterDeclarationExpressionCollection names = new CodeParameterDeclarationExpressionCollection();
 				if (Expect("(").Text == "(")
@@ -134,7 +131,7 @@ namespace Briraria.Parser
 				ExpectEndOfMember(";");
 				CodeCrosscutDeclaration declaration = new CodeCrosscutDeclaration(attributes, modifiers, formals, pointcut);
 				CodeMemberAfterBinding binding = new CodeMemberAfterBinding(declaration, method, names);
-				SetPointcutParent(pointcut, binding);
+				pointcut.Parent = binding;
 				return binding;
 			}
 			CodeMemberAdvice advice;
@@ -145,7 +142,7 @@ namespace Briraria.Parser
 			else
 				advice = new CodeMemberAfterAdvice(formals, pointcut);
 			advice.Attributes |= modifiers;
-			SetPointcutParent(pointcut, advice);
+			pointcut.Parent = advice;
 			foreach (CodeParameterDeclarationExpression parameter in advice.Parameters)
 				if (formals.Contains(parameter))
 					parameter.Parent = advice;
@@ -182,7 +179,7 @@ namespace Briraria.Parser
 			else
 				member = new CodeMemberPointcut(name, formals.Count == 0 ? null : formals, pointcut);
 			member.Attributes = modifiers;
-			SetPointcutParent(pointcut, member);
+			pointcut.Parent = member;
 			return member;
 		}
 
@@ -199,14 +196,6 @@ namespace Briraria.Parser
 			ParseMembers(type, role.Members, role);
 			Expect("}");
 			return role;
-		}
-
-		/// <summary>
-		/// Makes the member the parent of its pointcut expression.
-		/// </summary>
-		private static void SetPointcutParent(CodePointcutExpression pointcut, CodeObject member)
-		{
-			pointcut.Parent = member;
 		}
 
 		/// <summary>
@@ -239,7 +228,7 @@ namespace Briraria.Parser
 				{
 					CodePointcutDesignator designator = ParseDesignator();
 					if (designator == null)
-						return Faulty(left);
+						return Faulty();
 					expression = new CodePointcutExpression(left, type, designator);
 					designator.Parent = expression;
 				}
@@ -275,7 +264,7 @@ namespace Briraria.Parser
 			{
 				CodePointcutDesignator designator = ParseDesignator();
 				if (designator == null)
-					return Faulty(null);
+					return Faulty();
 				expression = new CodePointcutExpression(designator);
 				designator.Parent = expression;
 			}
@@ -285,9 +274,9 @@ namespace Briraria.Parser
 
 		/// <summary>
 		/// After an error in a pointcut: an empty expression (matching nothing) in place of the
-		/// faulty part, the rest of the pointcut skipped up to its ';', '{' or ':'.
+		/// expression being parsed, the rest of the pointcut skipped up to its ';', '{' or ':'.
 		/// </summary>
-		private CodePointcutExpression Faulty(CodePointcutExpression left)
+		private CodePointcutExpression Faulty()
 		{
 			int depth = 0;
 			while (Current.Kind != TokenKind.EOF && !Is(";") && !Is("{") && !Is("}") && !(depth == 0 && (Is(":") || Is(")"))))
@@ -298,10 +287,7 @@ namespace Briraria.Parser
 					depth--;
 				Next();
 			}
-			CodePointcutExpression empty = new CodePointcutExpression();
-			if (left != null)
-				left.Parent = empty;
-			return empty;
+			return new CodePointcutExpression();
 		}
 
 		/// <summary>

@@ -559,10 +559,7 @@ namespace Briraria.Parser
 			CodeTypeMember member;
 
 			if (IsTypeKeyword())
-			{
-				CodeTypeDeclaration nested = ParseTypeDeclaration(attributes, modifiers, start, true);
-				return nested;
-			}
+				return ParseTypeDeclaration(attributes, modifiers, start, true);
 			if (ParseAspectMember(type, attributes, modifiers, start, out member))
 				return member;
 			if (Is("const"))
@@ -961,11 +958,7 @@ namespace Briraria.Parser
 				accessor.CustomAttributes.AddRange(attributes);
 				accessor.SourceLocation = Location(start);
 				accessor.Parent = member;
-				accessor.Statements.Parent = accessor;
-				if (Is("{"))
-					ParseBody(accessor.Statements);
-				else
-					ExpectEndOfMember(";");
+				ParseMethodBody(accessor.Statements, accessor);
 			}
 			Expect("}");
 		}
@@ -1018,7 +1011,6 @@ namespace Briraria.Parser
 			ArrayList events = new ArrayList();
 			while (true)
 			{
-				Token nameToken = Current;
 				string name = ParseQualifiedName();
 				CodeMemberEvent e = new CodeMemberEvent();
 				int dot = name.LastIndexOf('.');
@@ -1093,11 +1085,7 @@ namespace Briraria.Parser
 			else
 				member.OperatorDeclaration = new CodeOperatorDeclaratorExpression(kind, returnType, op, argType, argName);
 			member.OperatorDeclaration.Parent = member;
-			member.Statements.Parent = member;
-			if (Is("{"))
-				ParseBody(member.Statements);
-			else
-				ExpectEndOfMember(";");
+			ParseMethodBody(member.Statements, member);
 			return member;
 		}
 

@@ -357,14 +357,7 @@ namespace Briraria.Parser
 					return At(literal, first);
 				case TokenKind.Identifier:
 					// A pure dotted name stays one identifier: namespace, type and field are not told apart.
-					Next();
-					string name = first.Text;
-					while (Is(".") && Peek(1).Kind == TokenKind.Identifier)
-					{
-						Next();
-						name += "." + Next().Text;
-					}
-					return At(new CodeIdentifierExpression(name), first);
+					return At(new CodeIdentifierExpression(ParseQualifiedName()), first);
 				case TokenKind.Operator:
 					if (Accept("("))
 					{
@@ -490,14 +483,7 @@ namespace Briraria.Parser
 		{
 			string rank = "";
 			while (Is("[") && (IsOperatorAt(1, ",") || IsOperatorAt(1, "]")))
-			{
-				Next();
-				rank += "[";
-				while (Accept(","))
-					rank += ",";
-				Expect("]");
-				rank += "]";
-			}
+				rank += "[" + new string(',', ParseRankSpecifier() - 1) + "]";
 			return rank;
 		}
 

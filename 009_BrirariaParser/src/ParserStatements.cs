@@ -50,7 +50,7 @@ namespace Briraria.Parser
 		/// </summary>
 		private void ParseStatementListItem(CodeStatementCollection statements)
 		{
-			int start = Position;
+			int start = position;
 			moreConstantDeclarations.Clear();
 			CodeStatement s = ParseStatement();
 			s.Parent = statements;
@@ -61,7 +61,7 @@ namespace Briraria.Parser
 				statements.Add(more);
 			}
 			moreConstantDeclarations.Clear();
-			if (Position != start)
+			if (position != start)
 				return;
 			int depth = 0;
 			while (Current.Kind != TokenKind.EOF && !(depth == 0 && Is("}")))
@@ -603,16 +603,8 @@ namespace Briraria.Parser
 			Error(-304, first, "The fixed statement cannot be represented");
 			if (Is("("))
 			{
-				int depth = 0;
-				do
-				{
-					Token t = Next();
-					if (t.Kind == TokenKind.Operator && t.Text == "(")
-						depth++;
-					else if (t.Kind == TokenKind.Operator && t.Text == ")")
-						depth--;
-				}
-				while (depth > 0 && Current.Kind != TokenKind.EOF);
+				position += ClosingParenthesis(0);
+				Next();
 			}
 			ParseEmbeddedStatement();
 			return At(new CodeEmptyStatement(), first);

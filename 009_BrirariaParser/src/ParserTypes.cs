@@ -52,7 +52,7 @@ namespace Briraria.Parser
 		{
 			Token first = Current;
 			CodeTypeReference type = ParseNonArrayType();
-			while (Is("[") && (Peek(1).Text == "]" || Peek(1).Text == ",") && Peek(1).Kind == TokenKind.Operator)
+			while (Is("[") && (IsOperatorAt(1, "]") || IsOperatorAt(1, ",")))
 			{
 				type = new CodeTypeReference(type, ParseRankSpecifier());
 				type.SourceLocation = Location(first);
@@ -109,42 +109,6 @@ namespace Briraria.Parser
 		}
 
 		/// <summary>
-		/// Looks ahead from the current token over a type without reporting anything; on success
-		/// moves past it and returns true, else leaves the position and returns false.
-		/// </summary>
-		internal bool SkipTypeForDeclaration()
-		{
-			int start = position;
-			if (IsPredefinedType(Current))
-				Next();
-			else if (IsIdentifier())
-			{
-				Next();
-				while (Is(".") && Peek(1).Kind == TokenKind.Identifier)
-				{
-					Next();
-					Next();
-				}
-			}
-			else
-				return false;
-			while (Is("*"))
-				Next();
-			while (Is("[") && (Peek(1).Text == "]" || Peek(1).Text == ",") && Peek(1).Kind == TokenKind.Operator)
-			{
-				Next();
-				while (Accept(","))
-					;
-				if (!Accept("]"))
-				{
-					position = start;
-					return false;
-				}
-			}
-			return true;
-		}
-
-		/// <summary>
 		/// Parses zero or more attribute sections "[target: A, B(x, Name = y)]".
 		/// </summary>
 		internal CodeAttributeDeclarationCollection ParseAttributes()
@@ -157,9 +121,9 @@ namespace Briraria.Parser
 
 		/// <summary>
 		/// Parses one attribute section into the collection; the target, when written, is set on
-		/// each of its attributes and returned (None when not written).
+		/// each of its attributes (None when not written).
 		/// </summary>
-		private AttributeTargets ParseAttributeSection(CodeAttributeDeclarationCollection attributes)
+		private void ParseAttributeSection(CodeAttributeDeclarationCollection attributes)
 		{
 			Expect("[");
 			AttributeTargets target = AttributeTargets.None;
@@ -184,7 +148,6 @@ namespace Briraria.Parser
 			}
 			while (Accept(","));
 			Expect("]");
-			return target;
 		}
 
 		/// <summary>

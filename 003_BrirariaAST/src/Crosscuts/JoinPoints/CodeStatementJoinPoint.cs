@@ -66,13 +66,6 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 			 */
 			if(ParentStatements == null) return;
 
-			// ASTFactory.ReplaceStatement puts the woven block only into a statement list or the
-			// body of an if or a loop. Elsewhere (a label, the body of lock, using or fixed) the
-			// statement is left unwoven rather than rewritten and not replaced.
-			if(!(ParentStatements is CodeStatementCollection || ParentStatements is CodeMemberMethod
-				|| ParentStatements is CodeBlockStatement || ParentStatements is CodeSwitchSection
-				|| ParentStatements is CodeIfStatement || ParentStatements is CodeIterationsStatement)) return;
-
 
 			CodeBlockStatement Weaving = new CodeBlockStatement();
 
