@@ -81,8 +81,9 @@ class G{0} {}
 			Assert.Equal(1, parser.CCUC.Count);
 			CodeCompileUnit ccu = parser.CCUC.Array[0];
 			AssertAt(ccu, file, 1);
-			Assert.Equal("System", ccu.Imports[0].Namespace);
-			AssertAt(ccu.Imports[0], file, 1);
+			CodeNamespaceImport import = (CodeNamespaceImport) new ArrayList(ccu.Imports)[0];
+			Assert.Equal("System", import.Namespace);
+			AssertAt(import, file, 1);
 
 			CodeNamespace ns = CodeNamespace.LookupNamespace(name + ".B", false);
 			Assert.Equal(1, ccu.Namespaces.Count);
@@ -172,8 +173,9 @@ class G{0} {}
 			Assert.Equal("", Errors());
 			CodeNamespace ns = CodeNamespace.LookupNamespace(name, false);
 			Assert.NotNull(ns.GetNamespace("D.E", false).LookupCodeTypeDeclaration("X"));
-			Assert.Equal("Al", ((CodeNamespaceImportAlias)ns.Imports[0]).Alias);
-			Assert.Equal("System.Text", ns.Imports[0].Namespace);
+			CodeNamespaceImportAlias alias = (CodeNamespaceImportAlias) new ArrayList(ns.Imports)[0];
+			Assert.Equal("Al", alias.Alias);
+			Assert.Equal("System.Text", alias.Namespace);
 
 			CodeTypeDeclaration i = ns.LookupCodeTypeDeclaration("I");
 			Assert.True(i.IsInterface);

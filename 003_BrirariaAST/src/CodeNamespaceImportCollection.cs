@@ -12,14 +12,6 @@ namespace Briraria.AST
 	public class CodeNamespaceImportCollection : CollectionBase
 	{
 		/// <summary>
-		/// Gets the item at the given index.
-		/// </summary>
-		public CodeNamespaceImport this[int index]
-		{
-			get { return (CodeNamespaceImport) List[index]; }
-		}
-
-		/// <summary>
 		/// Adds an item at the end.
 		/// </summary>
 		/// <param name="value">item to add</param>
