@@ -687,10 +687,19 @@ namespace Briraria.Parser
 		/// </summary>
 		internal CodeParameterDeclarationExpressionCollection ParseFormalParameters()
 		{
+			return ParseParameters("(", ")", true);
+		}
+
+		/// <summary>
+		/// Parses "open [attrs] [ref|out|params] T name, ... close"; only a formal list may be empty
+		/// or hold ref and out parameters.
+		/// </summary>
+		private CodeParameterDeclarationExpressionCollection ParseParameters(string open, string close, bool formal)
+		{
 			CodeParameterDeclarationExpressionCollection parameters = new CodeParameterDeclarationExpressionCollection();
-			if (Expect("(").Text != "(")
+			if (Expect(open).Text != open)
 				return parameters;
-			if (Accept(")"))
+			if (formal && Accept(close))
 				return parameters;
 			do
 			{
@@ -698,9 +707,9 @@ namespace Briraria.Parser
 				Token start = Current;
 				FieldDirection direction = FieldDirection.In;
 				bool isParams = false;
-				if (Accept("ref"))
+				if (formal && Accept("ref"))
 					direction = FieldDirection.Ref;
-				else if (Accept("out"))
+				else if (formal && Accept("out"))
 					direction = FieldDirection.Out;
 				else if (Accept("params"))
 					isParams = true;
@@ -718,7 +727,7 @@ namespace Briraria.Parser
 				parameters.Add(parameter);
 			}
 			while (Accept(","));
-			Expect(")");
+			Expect(close);
 			return parameters;
 		}
 
@@ -882,7 +891,7 @@ namespace Briraria.Parser
 			if (type.IsInterface)
 				modifiers &= ~AccessModifiers;
 			Next();
-			CodeParameterDeclarationExpressionCollection parameters = ParseIndexerParameters();
+			CodeParameterDeclarationExpressionCollection parameters = ParseParameters("[", "]", false);
 			CodeMemberIndexer indexer = new CodeMemberIndexer();
 			indexer.Name = "Item";
 			indexer.Attributes = modifiers;
@@ -898,34 +907,6 @@ namespace Briraria.Parser
 			return indexer;
 		}
 
-		/// <summary>
-		/// Parses "[ T a, ... ]" of an indexer, by the formal parameter rules.
-		/// </summary>
-		private CodeParameterDeclarationExpressionCollection ParseIndexerParameters()
-		{
-			CodeParameterDeclarationExpressionCollection parameters = new CodeParameterDeclarationExpressionCollection();
-			Expect("[");
-			do
-			{
-				CodeAttributeDeclarationCollection attributes = ParseAttributes();
-				Token start = Current;
-				bool isParams = Accept("params");
-				if (!IsIdentifier() && !IsPredefinedType(Current))
-				{
-					Error(1001, Current, "Identifier expected");
-					break;
-				}
-				CodeTypeReference type = ParseType();
-				CodeParameterDeclarationExpression parameter = new CodeParameterDeclarationExpression(type, ExpectIdentifier());
-				parameter.IsParam = isParams;
-				parameter.CustomAttributes.AddRange(attributes);
-				parameter.SourceLocation = Location(start);
-				parameters.Add(parameter);
-			}
-			while (Accept(","));
-			Expect("]");
-			return parameters;
-		}
 
 		/// <summary>
 		/// Parses "{ [attrs] first body-or-; [attrs] second body-or-; }" of a property, indexer or
