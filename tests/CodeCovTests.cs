@@ -70,6 +70,72 @@ namespace Briraria.Tests
 			Assert.Contains("Percentage Coverage for this Concern was :66.66", output);
 		}
 
+		/// <summary>
+		/// A static initializer that creates its own woven class, an out parameter, read-only
+		/// fields set in constructors, a struct and a field passed by ref: the woven program runs
+		/// as it does unwoven, and the members weaving cannot change get no points.
+		/// </summary>
+		[Fact]
+		public void ConstructsWeavingCannotChangeStayUnwovenAndTheTestsPass()
+		{
+			string folder = Folder("Common.cs", @"using System;
+using System.Threading;
+namespace Common
+{
+	public class Money
+	{
+		public static readonly Money Zero = new Money(0);
+		private int cents;
+		public Money(int cents) { this.cents = cents; }
+		public int Cents { get { return cents; } }
+	}
+	public class Named
+	{
+		private readonly string name;
+		private int uses;
+		public Named(string name) { this.name = name; }
+		public bool TryLength(int min, out int length) { length = name.Length; return length >= min; }
+		public int Use() { return Interlocked.Increment(ref uses); }
+	}
+	public struct Point
+	{
+		public int X;
+		public int Y;
+		public Point(int x, int y) { X = x; Y = y; }
+		public int Sum() { return X + Y; }
+	}
+}
+", "CommonTests.cs", @"using NUnit.Framework;
+namespace Common
+{
+	[TestFixture]
+	public class CommonTests
+	{
+		[Test] public void MoneyCents() { Assert.AreEqual(0, Money.Zero.Cents); Assert.AreEqual(5, new Money(5).Cents); }
+		[Test] public void NamedLength()
+		{
+			int n;
+			Named a = new Named(""abc"");
+			Assert.IsTrue(a.TryLength(2, out n));
+			Assert.AreEqual(3, n);
+			Assert.AreEqual(1, a.Use());
+		}
+		[Test] public void PointSum() { Assert.AreEqual(3, new Point(1, 2).Sum()); }
+	}
+}
+", "CommonCover.cs", "namespace Common { public aspect CommonCover { action All() : within(Money) || within(Named) || within(Point); } }");
+			int exitCode;
+			string output = RunCodeCov(folder, out exitCode, "/out:common.dll", "Common.cs", "CommonTests.cs", "CommonCover.cs");
+
+			Assert.Contains("3 passed, 0 failed", output);
+			string[] points = { "object_initialization:Common.cs:9:2", "EXECUTION:Common.cs:17:1", "EXECUTION:Common.cs:18:1",
+				"EXECUTION:Common.cs:25:1", "PGET:Common.cs:10:2", "FGET:Common.cs:8:2", "FSET:Common.cs:8:2" };
+			foreach (string point in points)
+				Assert.Contains(point + Environment.NewLine, output);
+			Assert.Equal(points.Length, output.Split(new string[] { "Common.cs:" }, StringSplitOptions.None).Length - 1);
+			Assert.Contains("Percentage Coverage for this Concern was :100", output);
+		}
+
 		[Fact]
 		public void SyntaxErrorStopsCodeCovWithTheErrorReported()
 		{

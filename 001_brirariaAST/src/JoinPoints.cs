@@ -321,13 +321,19 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		}
 
 		/// <summary>
-		/// One identifier per formal parameter, for the arguments of thisJoinPoint.
+		/// One identifier per formal parameter, for the arguments of thisJoinPoint; null for an out
+		/// parameter, which has no value on entry.
 		/// </summary>
 		public CodeExpressionCollection MakeArgs()
 		{
 			CodeExpressionCollection args = new CodeExpressionCollection();
 			foreach (CodeParameterDeclarationExpression p in FormalParameters)
-				args.Add(new CodeIdentifierExpression(p.Name));
+			{
+				if (p.Direction == FieldDirection.Out)
+					args.Add(ASTFactory.NULL);
+				else
+					args.Add(new CodeIdentifierExpression(p.Name));
+			}
 			return args;
 		}
 
@@ -365,8 +371,9 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 
 		/// <summary>
 		/// Adds to the enclosing type, once per join point, the static thisJPSP&lt;n&gt; field, and
-		/// before it the type's JPFactory when the type has none yet (static fields initialise in
-		/// textual order).
+		/// before it the type's JPFactory when the type has none yet. Both go before the type's own
+		/// members, since static fields initialise in textual order and the type's own static
+		/// initializers may reach woven code.
 		/// </summary>
 		protected void AddStaticJPInfo()
 		{
@@ -377,9 +384,9 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			CodeTypeDeclaration ctd = (CodeTypeDeclaration)Parent;
 
 			if (FindMember(ctd, "JPFactory") == null)
-				ctd.Members.Add(ASTFactory.MakeJPFactory(ctd));
+				ctd.Members.Insert(0, ASTFactory.MakeJPFactory(ctd));
 
-			ctd.Members.Add(ASTFactory.MakeJPSP(ctd, this));
+			ctd.Members.Insert(1, ASTFactory.MakeJPSP(ctd, this));
 		}
 
 		/// <summary>

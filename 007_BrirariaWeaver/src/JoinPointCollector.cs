@@ -1,6 +1,7 @@
 namespace Briraria.Weaver
 {
 	using System;
+	using System.Collections;
 	using Briraria.AST;
 	using Briraria.AST.Crosscuts.JoinPoints;
 	using Briraria.Analysis;
@@ -8,11 +9,19 @@ namespace Briraria.Weaver
 	/// <summary>
 	/// Third pass: builds the program's join points, in the order the walk meets them, each named
 	/// by ASTFactory.FullName of its node. Code inside aspects and advice bodies, members without a
-	/// body, members of enums and interfaces, and constant or read-only fields give none.
+	/// body, members of enums and interfaces, and constant or read-only fields give none; nor do a
+	/// struct's fields and constructors, constructors that assign a read-only field, and fields
+	/// passed as ref or out, which weaving could not change and keep compiling.
 	/// </summary>
 	public class JoinPointCollector : CompilerPass
 	{
 		public CodeJoinPointCollection Collection;
+
+		/// <summary>
+		/// The members whose join points are dropped when the walk ends: constructors that assign
+		/// a read-only field, fields that their type's code passes as ref or out.
+		/// </summary>
+		private ArrayList excluded = new ArrayList();
 
 		public JoinPointCollector(CodeJoinPointCollection Collection)
 		{
@@ -32,6 +41,9 @@ namespace Briraria.Weaver
 			ASTAnnouncer.CodeDoWhileStatementVisited += new EventHandler(CollectIteration);
 			ASTAnnouncer.CodeForStatementVisited += new EventHandler(CollectIteration);
 			ASTAnnouncer.CodeForEachStatementVisited += new EventHandler(CollectIteration);
+			ASTAnnouncer.CodeBinaryOperatorExpressionVisited += new EventHandler(CheckAssignment);
+			ASTAnnouncer.CodeDirectionExpressionVisited += new EventHandler(CheckDirection);
+			ASTAnnouncer.FinishPassVisited += new EventHandler(DropExcluded);
 		}
 
 		protected override void UnRegisterCallBacks()
@@ -47,6 +59,9 @@ namespace Briraria.Weaver
 			ASTAnnouncer.CodeDoWhileStatementVisited -= new EventHandler(CollectIteration);
 			ASTAnnouncer.CodeForStatementVisited -= new EventHandler(CollectIteration);
 			ASTAnnouncer.CodeForEachStatementVisited -= new EventHandler(CollectIteration);
+			ASTAnnouncer.CodeBinaryOperatorExpressionVisited -= new EventHandler(CheckAssignment);
+			ASTAnnouncer.CodeDirectionExpressionVisited -= new EventHandler(CheckDirection);
+			ASTAnnouncer.FinishPassVisited -= new EventHandler(DropExcluded);
 		}
 
 		private void CollectExecution(Object o, EventArgs e)
@@ -59,25 +74,25 @@ namespace Briraria.Weaver
 		private void CollectObjectInitialization(Object o, EventArgs e)
 		{
 			CodeConstructor c = (CodeConstructor)o;
-			if(IsWoven(c))
+			if(IsWoven(c) && !InStruct(c))
 				Collection.Add(new CodeObjectInitializationJoinPoint(ASTFactory.FullName(c), c));
 		}
 
 		private void CollectStaticInitialization(Object o, EventArgs e)
 		{
 			CodeTypeConstructor c = (CodeTypeConstructor)o;
-			if(IsWoven(c))
+			if(IsWoven(c) && !InStruct(c))
 				Collection.Add(new CodeStaticInitializationJoinPoint(ASTFactory.FullName(c), c));
 		}
 
 		/// <summary>
 		/// Weaving puts a property in place of the field, which a constant or read-only field
-		/// cannot take.
+		/// cannot take, nor a struct's constructor, which must assign the fields themselves.
 		/// </summary>
 		private void CollectField(Object o, EventArgs e)
 		{
 			CodeMemberField f = (CodeMemberField)o;
-			if(IsWoven(f) && (f.Attributes & (MemberAttributes.Const | MemberAttributes.ReadOnly)) == 0)
+			if(IsWoven(f) && !InStruct(f) && (f.Attributes & (MemberAttributes.Const | MemberAttributes.ReadOnly)) == 0)
 			{
 				Collection.Add(new CodeFieldGetJoinPoint(ASTFactory.FullName(f), f));
 				Collection.Add(new CodeFieldSetJoinPoint(ASTFactory.FullName(f), f));
@@ -114,6 +129,74 @@ namespace Briraria.Weaver
 			CodeIterationsStatement s = (CodeIterationsStatement)o;
 			if(IsWoven(s))
 				Collection.Add(new CodeIterationStatementJoinPoint(ASTFactory.FullName(s), s));
+		}
+
+		/// <summary>
+		/// An assignment to a read-only field in a constructor keeps the constructor unwoven, as
+		/// weaving moves the constructor's body into a method.
+		/// </summary>
+		private void CheckAssignment(Object o, EventArgs e)
+		{
+			CodeBinaryOperatorExpression b = (CodeBinaryOperatorExpression)o;
+			// The compound assignments follow AddAssignment in CodeBinaryOperatorType.
+			if(b.Operator == CodeBinaryOperatorType.Assign || b.Operator >= CodeBinaryOperatorType.AddAssignment)
+				Exclude(b.Left, false);
+		}
+
+		private void CheckDirection(Object o, EventArgs e)
+		{
+			Exclude(((CodeDirectionExpression)o).Expression, true);
+		}
+
+		/// <summary>
+		/// When target names a field of the enclosing type (name, Type.name, x.name), excludes the
+		/// constructor it is written in if the field is read-only, else, when it is passed as ref
+		/// or out, the field, which weaving would make a property.
+		/// </summary>
+		private void Exclude(CodeExpression target, bool byReference)
+		{
+			string name;
+			if(target is CodeFieldReferenceExpression)
+				name = ((CodeFieldReferenceExpression)target).FieldName;
+			else if(target is CodeIdentifierExpression)
+				name = ((CodeIdentifierExpression)target).Identifier;
+			else
+				return;
+			name = name.Substring(name.LastIndexOf('.') + 1);
+
+			CodeTypeDeclaration ctd = ASTFactory.EnclosingTypeDeclaration(target);
+			if(ctd == null)
+				return;
+			CodeTypeMember member = ASTFactory.EnclosingTypeMember(target);
+			foreach(CodeTypeMember f in ctd.Members)
+			{
+				if(!(f is CodeMemberField) || f.Name != name)
+					continue;
+				if((f.Attributes & MemberAttributes.ReadOnly) == 0)
+				{
+					if(byReference)
+						excluded.Add(f);
+				}
+				else if(member is CodeConstructor || member is CodeTypeConstructor)
+					excluded.Add(member);
+			}
+		}
+
+		private void DropExcluded(Object o, EventArgs e)
+		{
+			int i = 0;
+			foreach(CodeJoinPoint jp in new ArrayList(Collection))
+			{
+				if(excluded.Contains(jp.Location))
+					Collection.RemoveAt(i);
+				else
+					i++;
+			}
+		}
+
+		private static bool InStruct(CodeTypeMember member)
+		{
+			return ASTFactory.EnclosingTypeDeclaration(member).IsStruct;
 		}
 
 		/// <summary>
