@@ -85,17 +85,17 @@ namespace Common
 	public class Money
 	{
 		public static readonly Money Zero = new Money(0);
-		private int cents;
+		private int cents; internal int spent;
 		public Money(int cents) { this.cents = cents; }
 		public int Cents { get { return cents; } }
 	}
 	public class Named
 	{
 		private readonly string name;
-		private int uses;
+		private int uses; private volatile bool used;
 		public Named(string name) { this.name = name; }
 		public bool TryLength(int min, out int length) { length = name.Length; return length >= min; }
-		public int Use() { return Interlocked.Increment(ref uses); }
+		public int Use() { used = !used; Interlocked.Increment(ref Money.Zero.spent); return Interlocked.Increment(ref uses); }
 	}
 	public struct Point
 	{
@@ -129,7 +129,8 @@ namespace Common
 
 			Assert.Contains("3 passed, 0 failed", output);
 			string[] points = { "object_initialization:Common.cs:9:2", "EXECUTION:Common.cs:17:1", "EXECUTION:Common.cs:18:1",
-				"EXECUTION:Common.cs:25:1", "PGET:Common.cs:10:2", "FGET:Common.cs:8:2", "FSET:Common.cs:8:2" };
+				"EXECUTION:Common.cs:25:1", "PGET:Common.cs:10:2", "FGET:Common.cs:8:2", "FSET:Common.cs:8:2",
+				"FGET:Common.cs:15:1", "FSET:Common.cs:15:1" };
 			foreach (string point in points)
 				Assert.Contains(point + Environment.NewLine, output);
 			Assert.Equal(points.Length, output.Split(new string[] { "Common.cs:" }, StringSplitOptions.None).Length - 1);

@@ -53,13 +53,18 @@ namespace Briraria.Tests
 		public void CompiledUnitRunsThroughTheAssembly()
 		{
 			string name, file;
-			int errors = Compile("using Alias = System.Text;\nnamespace {0}\n{\n\tpublic class Calc\n\t{\n\t\tpublic static int Twice(int x) { return new Alias.StringBuilder(\"ab\").Length * x; }\n\t\tpublic static string Literals() { return (1.0 / 4) + \" \" + (1L << 40) + \" \" + (1.5m + 1); }\n\t}\n}\n", out name, out file);
+			int errors = Compile("using Alias = System.Text;\nnamespace {0}\n{\n\tpublic class Calc\n\t{\n\t\tpublic static int Twice(int x) { return new Alias.StringBuilder(\"ab\").Length * x; }\n\t\tpublic static string Literals() { return (1.0 / 4) + \" \" + (1L << 40) + \" \" + (1.5m + 1); }\n\t\tpublic static int Value() { return ((IValue)new Parsed()).Value; }\n\t}\n" +
+				"\tpublic interface IValue { int Value { get; } event System.EventHandler Changed; }\n\tpublic class Parsed : IValue\n\t{\n" +
+				"\t\tint IValue.Value { get { try { return int.Parse(\"x\"); } catch (System.FormatException) { return 1; } catch (System.Exception) { return 2; } } }\n" +
+				"\t\tevent System.EventHandler IValue.Changed { add { } remove { } }\n\t}\n}\n", out name, out file);
 
 			Assert.Equal(0, errors);
 			Type calc = Assembly.LoadFrom(Path.Combine(Path.GetTempPath(), name + ".dll")).GetType(name + ".Calc");
 			Assert.Equal(42, calc.GetMethod("Twice").Invoke(null, new object[] { 21 }));
 			// Literals keep their type through the generator: double division, a long shift, a decimal.
 			Assert.Equal("0.25 1099511627776 2.5", calc.GetMethod("Literals").Invoke(null, null));
+			// Explicit interface members keep their interface; "catch (T)" catches T alone.
+			Assert.Equal(1, calc.GetMethod("Value").Invoke(null, null));
 		}
 
 		[Fact]

@@ -188,7 +188,7 @@ namespace Briraria.AST
 				string orig_name = f.Name;
 				f.Name = orig_name + "_Briraria_Original";
 
-				p = new CodeMemberProperty(orig_name, f.Type, f.Attributes, true, true, f.Parent, f.SourceLocation);
+				p = new CodeMemberProperty(orig_name, f.Type, f.Attributes & ~MemberAttributes.Volatile, true, true, f.Parent, f.SourceLocation);
 				p.Comments.AddRange(f.Comments);
 
 				((CodeTypeDeclaration)f.Parent).Members.Add(p);

@@ -1300,13 +1300,15 @@ namespace Briraria.CodeGeneration {
 				foreach (AST.CatchClause cc in s.CatchClauseCollection) {
 					Output.Write ("catch ");
 
-					// A catch without both a type and a name is written as a bare "catch" with no
-					// parentheses.
-					if (cc.Args.Type != null && cc.Args.Identifier != null) {
+					// A catch without a type is written as a bare "catch" with no parentheses;
+					// one with a type but no name is written "catch ( T )".
+					if (cc.Args.Type != null) {
 						Output.Write ("( ");
 						OutputType (cc.Args.Type);
-						Output.Write (" ");
-						OutputIdentifier (cc.Args.Identifier);
+						if (cc.Args.Identifier != null) {
+							Output.Write (" ");
+							OutputIdentifier (cc.Args.Identifier);
+						}
 						Output.Write (" )");
 					}
 
@@ -1927,7 +1929,13 @@ namespace Briraria.CodeGeneration {
 			OutputMemberAccessModifier (attributes);
 			OutputMemberScopeModifier (attributes);
 			Output.Write ("event ");
-			OutputTypeNamePair (eventRef.Type, eventRef.Name);
+			OutputType (eventRef.Type);
+			Output.Write (' ');
+			if (eventRef.PrivateImplementationType != null) {
+				OutputType (eventRef.PrivateImplementationType);
+				Output.Write ('.');
+			}
+			Output.Write (eventRef.Name);
 
 			// An event with neither accessor is a field-like event, written "event T name;".
 			if (eventRef.HasAdd || eventRef.HasRemove) {
@@ -2113,7 +2121,13 @@ namespace Briraria.CodeGeneration {
 			MemberAttributes attributes = property.Attributes;
 			OutputMemberAccessModifier (attributes);
 			OutputMemberScopeModifier (attributes);
-			OutputTypeNamePair (property.Type, property.Name);
+			OutputType (property.Type);
+			Output.Write (' ');
+			if (property.PrivateImplementationType != null) {
+				OutputType (property.PrivateImplementationType);
+				Output.Write ('.');
+			}
+			Output.Write (property.Name);
 			Output.WriteLine (" {");
 			Indent++;
 	
@@ -2685,6 +2699,8 @@ namespace Briraria.CodeGeneration {
 				Output.Write ("static ");
 			if ((attributes & MemberAttributes.ReadOnly) != 0)
 				Output.Write ("readonly ");
+			if ((attributes & MemberAttributes.Volatile) != 0)
+				Output.Write ("volatile ");
 		}
 
 		/// <summary>

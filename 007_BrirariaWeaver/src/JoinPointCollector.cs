@@ -11,7 +11,7 @@ namespace Briraria.Weaver
 	/// by ASTFactory.FullName of its node. Code inside aspects and advice bodies, members without a
 	/// body, members of enums and interfaces, and constant or read-only fields give none; nor do a
 	/// struct's fields and constructors, constructors that assign a read-only field, and fields
-	/// passed as ref or out, which weaving could not change and keep compiling.
+	/// passed as ref or out from any class, which weaving could not change and keep compiling.
 	/// </summary>
 	public class JoinPointCollector : CompilerPass
 	{
@@ -22,6 +22,12 @@ namespace Briraria.Weaver
 		/// a read-only field, fields that their type's code passes as ref or out.
 		/// </summary>
 		private ArrayList excluded = new ArrayList();
+
+		/// <summary>
+		/// The names of the fields passed as ref or out through an object or type (x.name), whose
+		/// type the walk does not know: every field of such a name is dropped.
+		/// </summary>
+		private ArrayList referenced = new ArrayList();
 
 		public JoinPointCollector(CodeJoinPointCollection Collection)
 		{
@@ -151,18 +157,28 @@ namespace Briraria.Weaver
 		/// <summary>
 		/// When target names a field of the enclosing type (name, Type.name, x.name), excludes the
 		/// constructor it is written in if the field is read-only, else, when it is passed as ref
-		/// or out, the field, which weaving would make a property.
+		/// or out, the field, which weaving would make a property. A field passed as ref or out
+		/// through an object or type (x.name) may lie in any class, so its name is kept.
 		/// </summary>
 		private void Exclude(CodeExpression target, bool byReference)
 		{
 			string name;
+			bool qualified;
 			if(target is CodeFieldReferenceExpression)
+			{
 				name = ((CodeFieldReferenceExpression)target).FieldName;
+				qualified = !(((CodeFieldReferenceExpression)target).TargetObject is CodeThisReferenceExpression);
+			}
 			else if(target is CodeIdentifierExpression)
+			{
 				name = ((CodeIdentifierExpression)target).Identifier;
+				qualified = name.IndexOf('.') >= 0;
+			}
 			else
 				return;
 			name = name.Substring(name.LastIndexOf('.') + 1);
+			if(byReference && qualified)
+				referenced.Add(name);
 
 			CodeTypeDeclaration ctd = ASTFactory.EnclosingTypeDeclaration(target);
 			if(ctd == null)
@@ -187,7 +203,7 @@ namespace Briraria.Weaver
 			int i = 0;
 			foreach(CodeJoinPoint jp in new ArrayList(Collection))
 			{
-				if(excluded.Contains(jp.Location))
+				if(excluded.Contains(jp.Location) || (jp.Location is CodeMemberField && referenced.Contains(((CodeMemberField)jp.Location).Name)))
 					Collection.RemoveAt(i);
 				else
 					i++;
