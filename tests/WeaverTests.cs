@@ -19,7 +19,7 @@ namespace Briraria.Tests
 	public class WeaverTests
 	{
 		private const string Program = @"using System;
-namespace WeaveDemo
+namespace Weave.Demo
 {
 	public interface IAccount { void Deposit(int n); }
 	public enum Colour { Red, Green }
@@ -39,22 +39,22 @@ namespace WeaveDemo
 	}
 	public aspect Logger
 	{
-		before() : execution(* WeaveDemo.Account.Deposit(..)) { Console.WriteLine(""before "" + thisJoinPoint.Kind); }
-		after() : execution(* WeaveDemo.Account.Deposit(..)) { Console.WriteLine(""after""); }
-		after(Account acc) : this(acc) && execution(* WeaveDemo.Account.Deposit(..)) : Logged(acc);
-		object around() : execution(* WeaveDemo.Account.Total(..))
+		before() : execution(* Weave.Demo.Account.Deposit(..)) { Console.WriteLine(""before "" + thisJoinPoint.Kind); }
+		after() : execution(* Weave.Demo.Account.Deposit(..)) { Console.WriteLine(""after""); }
+		after(Account acc) : this(acc) && execution(* Weave.Demo.Account.Deposit(..)) : Logged(acc);
+		object around() : execution(* Weave.Demo.Account.Total(..))
 		{
 			Console.WriteLine(""around in"");
 			object r = adp.Invoke(thisJoinPoint);
 			Console.WriteLine(""around out"");
 			return r;
 		}
-		before() : fget(* WeaveDemo.Account.balance) { Console.WriteLine(""get balance""); }
+		before() : fget(* Account.balance) { Console.WriteLine(""get balance""); }
 		public void Logged(Account acc) { Console.WriteLine(""logged "" + acc.balance); }
 	}
 	public instancelevel aspect Watch
 	{
-		before() : execution(* WeaveDemo.Account.Deposit(..)) { Console.WriteLine(""watched""); }
+		before() : execution(* Account.Deposit(..)) { Console.WriteLine(""watched""); }
 	}
 	public class Demo
 	{
@@ -79,10 +79,10 @@ namespace WeaveDemo
 			Assert.True(r[4] == "", "compile errors:\n" + r[4] + "\n" + r[3]);
 
 			// Join points: none in aspects, interfaces, enums, constants or the entry point.
-			Assert.Equal(new string[] { "FGET WeaveDemo.Account.balance", "FSET WeaveDemo.Account.balance",
-				"object_initialization WeaveDemo.Account.Account", "EXECUTION WeaveDemo.Account.Deposit",
-				"IfStatement WeaveDemo.Account.Deposit.if", "EXECUTION WeaveDemo.Account.Total" }, r[1].Split('\n'));
-			Assert.Equal(new string[] { "WeaveDemo.Account.balance", "WeaveDemo.Account.Deposit", "WeaveDemo.Account.Total" },
+			Assert.Equal(new string[] { "FGET Weave.Demo.Account.balance", "FSET Weave.Demo.Account.balance",
+				"object_initialization Weave.Demo.Account.Account", "EXECUTION Weave.Demo.Account.Deposit",
+				"IfStatement Weave.Demo.Account.Deposit.if", "EXECUTION Weave.Demo.Account.Total" }, r[1].Split('\n'));
+			Assert.Equal(new string[] { "Weave.Demo.Account.balance", "Weave.Demo.Account.Deposit", "Weave.Demo.Account.Total" },
 				r[2].Replace("\r", "").Trim().Split('\n'));
 
 			// Watch runs only for a, the object attached to it.

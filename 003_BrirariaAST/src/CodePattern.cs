@@ -40,7 +40,7 @@ namespace Briraria.AST
                     // Without an enclosing namespace, only an exact name or "any" matches.
                     if (this.EnclosingNamespace == null) return false;
 
-                    if (Pattern[0] == tname && this.EnclosingNamespace.Name == pnamespace)
+                    if (Pattern[0] == tname && this.EnclosingNamespace.FullName == pnamespace)
                         return true;
 
                     return false;
