@@ -98,6 +98,12 @@ namespace Briraria.Tests
 			twin.Name = "C";
 			Assert.Throws<ArgumentException>(() => b.AddType(twin));
 			Assert.Throws<ArgumentException>(() => b.Parent = c);
+
+			CodeNamespaceCollection list = new CodeNamespaceCollection();
+			list.Add(a);
+			list.Add(b);
+			list.AddRange(list);
+			Assert.Equal(4, list.Count);
 		}
 
 		[Fact]
@@ -139,6 +145,7 @@ namespace Briraria.Tests
 			Assert.Same(comment, copy.Comments[0]);
 			copy.BaseConstructorArgs.Add(new CodePrimitiveExpression(2));
 			Assert.Single(ctor.BaseConstructorArgs);
+			Assert.Null(((CodeSnippetTypeMember) new CodeSnippetTypeMember().Clone()).Text);
 		}
 
 		[Fact]

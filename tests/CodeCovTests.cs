@@ -72,8 +72,8 @@ namespace Briraria.Tests
 
 		/// <summary>
 		/// A static initializer that creates its own woven class, an out parameter, read-only
-		/// fields set in constructors, a struct and a field passed by ref: the woven program runs
-		/// as it does unwoven, and the members weaving cannot change get no points.
+		/// fields set in constructors, a struct, a field passed by ref and a switch on a call: the
+		/// woven program runs as it does unwoven, and the members weaving cannot change get no points.
 		/// </summary>
 		[Fact]
 		public void ConstructsWeavingCannotChangeStayUnwovenAndTheTestsPass()
@@ -96,6 +96,7 @@ namespace Common
 		public Named(string name) { this.name = name; }
 		public bool TryLength(int min, out int length) { length = name.Length; return length >= min; }
 		public int Use() { used = !used; Interlocked.Increment(ref Money.Zero.spent); return Interlocked.Increment(ref uses); }
+		public string Kind() { switch (Interlocked.Increment(ref uses)) { case 1: return ""first""; default: return ""again""; } }
 	}
 	public struct Point
 	{
@@ -119,6 +120,7 @@ namespace Common
 			Assert.IsTrue(a.TryLength(2, out n));
 			Assert.AreEqual(3, n);
 			Assert.AreEqual(1, a.Use());
+			Assert.AreEqual(""first"", new Named(""b"").Kind());
 		}
 		[Test] public void PointSum() { Assert.AreEqual(3, new Point(1, 2).Sum()); }
 	}
@@ -129,8 +131,8 @@ namespace Common
 
 			Assert.Contains("3 passed, 0 failed", output);
 			string[] points = { "object_initialization:Common.cs:9:2", "EXECUTION:Common.cs:17:1", "EXECUTION:Common.cs:18:1",
-				"EXECUTION:Common.cs:25:1", "PGET:Common.cs:10:2", "FGET:Common.cs:8:2", "FSET:Common.cs:8:2",
-				"FGET:Common.cs:15:1", "FSET:Common.cs:15:1" };
+				"EXECUTION:Common.cs:26:1", "PGET:Common.cs:10:2", "FGET:Common.cs:8:2", "FSET:Common.cs:8:2",
+				"FGET:Common.cs:15:1", "FSET:Common.cs:15:1", "EXECUTION:Common.cs:19:1", "SwitchStatement:Common.cs:19:1" };
 			foreach (string point in points)
 				Assert.Contains(point + Environment.NewLine, output);
 			Assert.Equal(points.Length, output.Split(new string[] { "Common.cs:" }, StringSplitOptions.None).Length - 1);

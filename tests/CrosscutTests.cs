@@ -125,7 +125,21 @@ namespace Briraria.Tests
 		{
 			CodeTypeDeclaration c = Class(null, "Counter");
 			c.Members.Add(new CodeMemberField("System.Int32", "count"));
-			CodeMemberMethod run = Method(c, "Run", MemberAttributes.Public);
+			// Final, char's default, a sized array, a throw and *p come out as C#.
+			CodeMemberField letter = new CodeMemberField("System.Char", "letter");
+			letter.InitExpression = ASTFactory.DefaultValue("char");
+			c.Members.Add(letter);
+			CodeArrayCreateExpression slots = new CodeArrayCreateExpression("System.Int32", new CodeExpressionCollection());
+			slots.Size = 2;
+			CodeMemberField slotsField = new CodeMemberField("System.Int32[]", "slots");
+			slotsField.InitExpression = slots;
+			slotsField.Attributes = MemberAttributes.Public;
+			c.Members.Add(slotsField);
+			CodeMemberMethod first = Method(c, "First", MemberAttributes.Public | MemberAttributes.Static | MemberAttributes.Unsafe);
+			first.ReturnType = new CodeTypeReference("System.Int32");
+			first.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("System.Int32*"), "p"));
+			first.Statements.Add(new CodeReturnStatement(new CodeUnaryOperatorExpression(Id("p"), CodeUnaryOperatorType.ReferenceContent)));
+			CodeMemberMethod run = Method(c, "Run", MemberAttributes.Public | MemberAttributes.Final);
 			run.ReturnType = new CodeTypeReference("System.Int32");
 			run.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("System.Int32"), "n"));
 
@@ -135,6 +149,9 @@ namespace Briraria.Tests
 			CodeBlockStatement big = new CodeBlockStatement();
 			big.Block.Add(new CodeReturnStatement(new CodePrimitiveExpression(1)));
 			run.Statements.Add(new CodeIfStatement(new CodeBinaryOperatorExpression(Id("count"), CodeBinaryOperatorType.GreaterThan, new CodePrimitiveExpression(10)), big));
+			CodeBlockStatement fail = new CodeBlockStatement();
+			fail.Block.Add(new CodeThrowExceptionStatement(new CodeObjectCreateExpression(new CodeTypeReference("System.Exception"))));
+			run.Statements.Add(new CodeIfStatement(new CodeBinaryOperatorExpression(Id("letter"), CodeBinaryOperatorType.IdentityInequality, new CodePrimitiveExpression('\0')), fail));
 			run.Statements.Add(new CodeReturnStatement(new CodePrimitiveExpression(0)));
 
 			CodeCompileUnit unit = new CodeCompileUnit();
@@ -144,6 +161,7 @@ namespace Briraria.Tests
 
 			CompilerParameters options = new CompilerParameters();
 			options.GenerateInMemory = true;
+			options.CompilerOptions = "/unsafe";
 			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, text.ToString());
 			Assert.True(results.Errors.Count == 0, text + string.Join("\n", results.Errors.Cast<CompilerError>().Select(e => e.ToString())));
 

@@ -50,6 +50,7 @@ namespace Weave.Demo
 			return r;
 		}
 		before() : fget(* Account.balance) { Console.WriteLine(""get balance""); }
+		before(Account acc) : conditional(if) && target(acc) { Console.WriteLine(""if target "" + (acc != null)); }
 		public void Logged(Account acc) { Console.WriteLine(""logged "" + acc.balance); }
 	}
 	public instancelevel aspect Watch
@@ -82,12 +83,13 @@ namespace Weave.Demo
 			Assert.Equal(new string[] { "FGET Weave.Demo.Account.balance", "FSET Weave.Demo.Account.balance",
 				"object_initialization Weave.Demo.Account.Account", "EXECUTION Weave.Demo.Account.Deposit",
 				"IfStatement Weave.Demo.Account.Deposit.if", "EXECUTION Weave.Demo.Account.Total" }, r[1].Split('\n'));
-			Assert.Equal(new string[] { "Weave.Demo.Account.balance", "Weave.Demo.Account.Deposit", "Weave.Demo.Account.Total" },
+			Assert.Equal(new string[] { "Weave.Demo.Account.balance", "Weave.Demo.Account.Deposit", "Weave.Demo.Account.Deposit.if", "Weave.Demo.Account.Total" },
 				r[2].Replace("\r", "").Trim().Split('\n'));
 
 			// Watch runs only for a, the object attached to it.
-			Assert.Equal(new string[] { "before EXECUTION", "watched", "deposit 1", "get balance", "after", "get balance", "logged 1",
-				"before EXECUTION", "deposit 2", "get balance", "after", "get balance", "logged 2",
+			// A statement's target is the object whose method holds it.
+			Assert.Equal(new string[] { "before EXECUTION", "watched", "deposit 1", "if target True", "get balance", "after", "get balance", "logged 1",
+				"before EXECUTION", "deposit 2", "if target True", "get balance", "after", "get balance", "logged 2",
 				"around in", "total", "get balance", "around out", "result 1" }, r[5].Replace("\r", "").Trim().Split('\n'));
 		}
 

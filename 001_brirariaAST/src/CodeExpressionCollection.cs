@@ -44,7 +44,9 @@ namespace Briraria.AST
 		/// Copies items one at a time; the source collection is not shared.
 		/// </summary>
 		public void AddRange(CodeExpressionCollection value) {
-			for(int i = 0; (i < value.Count); i = (i + 1)) {
+			// The count is read once, so the collection itself can be passed.
+			int count = value.Count;
+			for(int i = 0; (i < count); i = (i + 1)) {
 				Add(value[i]);
 			}
 		}

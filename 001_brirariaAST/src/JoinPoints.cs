@@ -766,9 +766,13 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		
 		private void AddThisJoinPoint(CodeTypeReference ReturnType, CodeStatementCollection Statements, CodeParameterDeclarationExpressionCollection Parameters)
 		{
-			// Gives _thisResult an initial value by matching type names; array and generic types
-			// fall into the null branch.
-			if(ReturnType.BaseType == "bool" || ReturnType.BaseType == "System.Boolean")
+			// Gives _thisResult an initial value by matching type names; an array starts as null,
+			// declared with its whole type.
+			if(ReturnType.ArrayRank > 0)
+			{
+				Statements.Add(new CodeSnippetStatement(ReturnType.ToString() + " _thisResult = null;"));
+			}
+			else if(ReturnType.BaseType == "bool" || ReturnType.BaseType == "System.Boolean")
 			{
 				Statements.Add(new CodeSnippetStatement(ReturnType.BaseType + " _thisResult = false;"));
 			}
@@ -780,7 +784,6 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			|| ReturnType.BaseType == "uint" || ReturnType.BaseType == "System.UInt32"
 			|| ReturnType.BaseType == "long" || ReturnType.BaseType == "System.Int64"
 			|| ReturnType.BaseType == "ulong" || ReturnType.BaseType == "System.UInt64"
-			|| ReturnType.BaseType == "char" || ReturnType.BaseType == "System.Char"
 			|| ReturnType.BaseType == "float" || ReturnType.BaseType == "System.Single"
 			|| ReturnType.BaseType == "double" || ReturnType.BaseType == "System.Double"
 			|| ReturnType.BaseType == "decimal" || ReturnType.BaseType == "System.Decimal")
@@ -789,9 +792,9 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 			}
 			else if(!(ReturnType.BaseType == "void" || ReturnType.BaseType == "System.Void"))
 			{	
-				// Void methods get no _thisResult; every other type not listed above starts as
-				// null.
-				Statements.Add(new CodeSnippetStatement(ReturnType.BaseType + " _thisResult = null;"));
+				// Void methods get no _thisResult; every other type not listed above, char and
+				// structs among them, starts as its default value.
+				Statements.Add(new CodeSnippetStatement(ReturnType.BaseType + " _thisResult = default(" + ReturnType.BaseType + ");"));
 			}
 			
 			// Arguments are boxed in parameter order. Example: parameters a and b give "new

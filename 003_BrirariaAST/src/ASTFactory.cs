@@ -276,11 +276,12 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Numeric types give 0, bool gives false, and any other type name gives null.
+		/// Numeric types give 0, char gives '\0', bool gives false, and any other type name gives null.
 		/// </summary>
 		public static CodePrimitiveExpression DefaultValue(string type)
 		{
 			if (type == "bool"    || type == "System.Boolean") return new CodePrimitiveExpression(false);
+			else if (type == "char"    || type == "System.Char") return new CodePrimitiveExpression('\0');
 			else if (type == "int"    || type == "System.Int32"  ||
 					 type == "sbyte"  || type == "System.SByte"  ||
 					 type == "byte"   || type == "System.Byte"   ||
@@ -289,7 +290,6 @@ namespace Briraria.AST
 					 type == "uint"   || type == "System.UInt32" ||
 					 type == "long"   || type == "System.Int64"  ||
 					 type == "ulong"  || type == "System.UInt64" ||
-					 type == "char"   || type == "System.Char"   ||
 					 type == "float"  || type == "System.Single" ||					
 					 type == "double" || type == "System.Double" ||
 					 type == "decimal"|| type == "System.Decimal") return new CodePrimitiveExpression(0);

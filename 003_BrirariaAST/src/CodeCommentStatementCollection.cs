@@ -35,7 +35,9 @@ namespace Briraria.AST
 		/// <param name="value">collection whose items to add</param>
 		public void AddRange(CodeCommentStatementCollection value)
 		{
-			for (int i = 0; i < value.Count; i++)
+			// The count is read once, so the collection itself can be passed.
+			int count = value.Count;
+			for (int i = 0; i < count; i++)
 				Add(value[i]);
 		}
 	}

@@ -20,10 +20,9 @@ namespace Briraria.AST
 		private CodePointcutExpression _Pointcuts;
 
         /// <summary>
-        /// Chains to the constructor that throws ArgumentNullException on null parameters, so this
-        /// overload, and the derived constructors that pass null, always throw.
+        /// An advice with no parameters of its own and an empty pointcut expression.
         /// </summary>
-        public CodeMemberAdvice() : this(null, null)
+        public CodeMemberAdvice() : this(new CodeParameterDeclarationExpressionCollection(), new CodePointcutExpression())
         {
             Attributes = MemberAttributes.Public;
         }

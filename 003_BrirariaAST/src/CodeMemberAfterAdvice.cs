@@ -15,7 +15,7 @@ namespace Briraria.AST
     [Serializable, ClassInterface(ClassInterfaceType.AutoDispatch), ComVisible(true)]
 	public class CodeMemberAfterAdvice : CodeMemberAdvice
 	{
-        public CodeMemberAfterAdvice() : base(null, null)
+        public CodeMemberAfterAdvice() : base()
         {
             this.Kind = CodeMemberCrosscutKind.After;
         }

@@ -18,9 +18,9 @@ namespace Briraria.AST
 		private CodeTypeReference OriginalReturnType;
         		
 		/// <summary>
-		/// The base constructor throws on null, so this constructor never completes.
+		/// A void around advice with no parameters of its own; the proceed handle comes last.
 		/// </summary>
-		public CodeMemberAroundAdvice():base(null, null)
+		public CodeMemberAroundAdvice():base()
         {
             this.Kind = CodeMemberCrosscutKind.Around;
 			Parameters.Add( new CodeParameterDeclarationExpression("Briraria.Runtime.AroundADP", "adp") );

@@ -181,10 +181,10 @@ namespace Briraria.AST
             if (resolved == null)
                 return null;
 
-            // A namespace yields its Name, which is only the last segment. Any other result is
-            // cast to Type.
+            // A namespace yields its FullName, every segment joined with dots. Any other result
+            // is cast to Type.
             if (resolved is CodeNamespace)
-                return ((CodeNamespace)resolved).Name;
+                return ((CodeNamespace)resolved).FullName;
 
             return ((Type)resolved).FullName;
         }

@@ -60,7 +60,9 @@ namespace Briraria.AST
 
         public void AddRange(CodeNamespaceCollection value)
         {
-            for (int i = 0; ((i < value.Count)
+            // The count is read once, so the collection itself can be passed.
+            int count = value.Count;
+            for (int i = 0; ((i < count)
                         && (i < Int32.MaxValue)); i = (i + 1))
             {
                 this.Add(value[i]);

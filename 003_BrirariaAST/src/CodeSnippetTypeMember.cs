@@ -30,9 +30,8 @@ namespace Briraria.AST {
 		{
 			base.DeepCopy (o);
 			CodeSnippetTypeMember cts = (CodeSnippetTypeMember) o;
-			// Text must be non-null here, or NullReferenceException is thrown. string.Clone
-			// returns the same instance.
-			cts.Text = (string) text.Clone ();
+			// A string is immutable, so the copy shares the same text, null included.
+			cts.Text = text;
 			return o;
 		}
 	}

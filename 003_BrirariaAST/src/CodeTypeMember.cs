@@ -61,9 +61,8 @@ namespace Briraria.AST {
 		protected virtual object DeepCopy (object o)
 		{
 			CodeTypeMember ctm = (CodeTypeMember) o;
-			// Name must be set, or this throws NullReferenceException. string.Clone returns the
-			// same instance.
-			ctm.Name = (string) name.Clone ();
+			// A string is immutable, so the copy shares the same name, null included.
+			ctm.Name = name;
 
 			if (comments != null) {
 				ctm.Comments = new CodeCommentStatementCollection ();

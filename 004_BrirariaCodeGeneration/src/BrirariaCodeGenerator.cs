@@ -215,7 +215,7 @@ namespace Briraria.CodeGeneration {
 					GenerateExpression (sizeExpression);
 				else
 					Output.Write (expression.Size);
-				Output.Write ("]{}");
+				Output.Write ("]");
 			}
 		}
     
@@ -591,7 +591,7 @@ namespace Briraria.CodeGeneration {
 						Output.Write(" &");
 						break;
 					case CodeUnaryOperatorType.ReferenceContent :
-						Output.Write(" |");
+						Output.Write(" *");
 						break;
 					case CodeUnaryOperatorType.Multiply :
 						Output.Write(" *");
@@ -1769,6 +1769,7 @@ namespace Briraria.CodeGeneration {
 		{
 			Output.Write ("throw ");
 			GenerateExpression (statement.ToThrow);
+			Output.WriteLine (";");
 		}
 
 		/// <summary>
@@ -2787,13 +2788,12 @@ namespace Briraria.CodeGeneration {
 
 		/// <summary>
 		/// Generates code for a member scope (such as a function being marked as "static" or "virtual").
+		/// Final, a member that cannot be overridden, is C#'s default and writes nothing.
 		/// </summary>
 		protected virtual void OutputMemberScopeModifier (MemberAttributes attributes)
 		{
 			if ((attributes & MemberAttributes.Abstract) != 0)
 				Output.Write ("abstract ");
-			if ((attributes & MemberAttributes.Final) != 0)
-				Output.Write ("final ");
 			if ((attributes & MemberAttributes.Static) != 0)
 				Output.Write ("static ");
 			if ((attributes & MemberAttributes.Override) != 0)

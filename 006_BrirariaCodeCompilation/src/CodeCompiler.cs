@@ -108,7 +108,8 @@ namespace Briraria.CodeCompilation
 				string fn = System.IO.Path.GetTempFileName();
 				FileInfo fi = new FileInfo(fn);
 				// GetTempFileName creates an empty file; it is deleted so only the ".cs" sibling
-				// is used, which is not reserved and is opened with OpenOrCreate.
+				// is used, which is not reserved and is opened with Create, so an older file of
+				// that name is overwritten whole.
 				fi.Delete();
 				fileNames[i] = Path.ChangeExtension(fn, "cs");
 				// Keyed by the generated path so errors, which carry that path, can be mapped back
@@ -116,7 +117,7 @@ namespace Briraria.CodeCompilation
 				unitsByGeneratedFileName.Add (fileNames[i],ccu);
 				
 				// generate briraria source to file
-				FileStream fs = new FileStream(fileNames[i],FileMode.OpenOrCreate);
+				FileStream fs = new FileStream(fileNames[i],FileMode.Create);
 				StreamWriter w = new StreamWriter(fs);
 				eg.GenerateCodeFromCompileUnit (ccu, w);
 				w.Close();
@@ -127,7 +128,7 @@ namespace Briraria.CodeCompilation
 			// compile and overlay #line files from errors
 			CompilerResults crs = CompileAssemblyFromFileBatch(options, fileNames);
 			
-			foreach (string fn in fileNames) {FileInfo fi = new FileInfo(fn);}
+			foreach (string fn in fileNames) {FileInfo fi = new FileInfo(fn); fi.Delete();}
 
 	
 			// overlay #line directives

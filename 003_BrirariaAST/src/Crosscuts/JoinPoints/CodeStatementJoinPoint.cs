@@ -38,8 +38,8 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 		/// </summary>
 		public override CodeExpression MakeArgTarget() 
 		{
-			// A statement has no target object, so the target argument is always null.
-			return ASTFactory.NULL;
+			// A statement's target is the instance of its enclosing member, null in a static one.
+			return this.IsStatic ? ASTFactory.NULL : ASTFactory.THIS;
 		}
 		
 		/// <summary>

@@ -27,21 +27,25 @@ namespace Briraria.AST.Crosscuts.JoinPoints{
 		}
 
 		/// <summary>
-		/// The switch expression is copied into the result variable before the switch runs. Unlike
-		/// the if join point, the switch condition itself is left in place.
+		/// The switch expression is evaluated once, into a local of its own type (var), before the
+		/// switch runs; the result variable and the switch then both read that local.
 		/// </summary>
 		protected override void AddInitializations(CodeStatementCollection s)
 		{
+			CodeIdentifierExpression value = new CodeIdentifierExpression(this.ThisResult.Identifier + "_Value");
+			s.Add(new CodeVariableDeclarationStatement("var", value.Identifier, ((CodeSwitchStatement)this.Location).Condition));
 			s.Add(
 				new CodeExpressionsStatement(/* add the follow valueless expressions */
 				/* equals expression locResult = expr */
 					new CodeBinaryOperatorExpression(this.ThisResult,/* the location of the variable locResult variable. */
 					CodeBinaryOperatorType.Assign,(/* assign operator */
-					((CodeSwitchStatement)this.Location).Condition /* aoid create a copy of expression. */
+					value /* aoid create a copy of expression. */
 					)
 				)
 				)
 				);
+
+			((CodeSwitchStatement)this.Location).Condition = value;
 		}
 	}
 }
