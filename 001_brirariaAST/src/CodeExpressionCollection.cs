@@ -56,7 +56,7 @@ namespace Briraria.AST
 		}
 	 
 		public void CopyTo(CodeExpression[] array, int index) {
-			((ICollection)(List)).CopyTo(array, index);
+			List.CopyTo(array, index);
 		}
 
 		public int IndexOf(CodeExpression value) {

@@ -16,8 +16,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		protected override CodeStatement MakeThisJoinPoint()
 		{
 			string joinpoint = "briraria.Joinpoint " + Name.Replace('.','_')+"_thisJoin_Point = new briraria.Joinpoint(null,null,null , \"" + Name +"\", new System.Object[] {});";
-			CodeSnippetStatement jpstmt = new CodeSnippetStatement(joinpoint);
-			return jpstmt;
+			return new CodeSnippetStatement(joinpoint);
 		}
 	}
 }

@@ -11,39 +11,39 @@ namespace Briraria.AST
 	{
 		public MemberAttributes memberattributes;
 		public CodeTypeReference ReturnType;
-		private CodeParameterDeclarationExpressionCollection cpdec;
+		private CodeParameterDeclarationExpressionCollection parameters;
 
 
 		public virtual CodeParameterDeclarationExpressionCollection Params
 		{
 			get
 			{
-				return cpdec;
+				return parameters;
 			}
 			set
 			{
-				cpdec = value;
+				parameters = value;
 			}
 		}
 				
 		public CodeMethodPattern(
-			MemberAttributes atrs, 
+			MemberAttributes attributes, 
 			CodeTypeReference ReturnType,
 			StringCollection Pattern,
-			CodeParameterDeclarationExpressionCollection cpdec
+			CodeParameterDeclarationExpressionCollection parameters
 			)
 		{
-			memberattributes = atrs;
+			memberattributes = attributes;
 			this.ReturnType = ReturnType;
 			this.Pattern = Pattern;
-			this.cpdec = cpdec;
+			this.parameters = parameters;
 		}
 		public override bool Match(CodeJoinPoint jp)
 		{
 			// Location must be a CodeMemberMethod or the cast throws.
-			CodeMemberMethod cmm = (CodeMemberMethod)jp.Location;
+			CodeMemberMethod method = (CodeMemberMethod)jp.Location;
 			//Check the method details
-			if(!MatchMethodDetails(cmm))
+			if(!MatchMethodDetails(method))
 			{
 				return false;
 			}
@@ -97,7 +97,7 @@ namespace Briraria.AST
 		private string FullName(CodeTypeMember member)
 		{
 			StringCollection sc = new StringCollection();
-			object parent = member.Parent;
+			CodeObject parent = member.Parent;
 			while(parent!=null)
 			{
 				if(parent is CodeNamespace)
@@ -112,7 +112,7 @@ namespace Briraria.AST
 				{
 					break;
 				}
-				parent = ((CodeObject)parent).Parent;
+				parent = parent.Parent;
 			}
 			string name = member.Name;
 			if(sc.Count>=1)

@@ -73,24 +73,24 @@ namespace Briraria.AST
         /// </summary>
         private void CheckReference()
         {
-            CodeObject i = this.Parent;
-            while (i != null && !(i is CodeTypeDeclaration))
-                i = i.Parent;
-            if (i is CodeTypeDeclaration)
+            CodeObject ancestor = this.Parent;
+            while (ancestor != null && !(ancestor is CodeTypeDeclaration))
+                ancestor = ancestor.Parent;
+            if (ancestor is CodeTypeDeclaration)
             {
-                CodeTypeDeclaration ctd = (CodeTypeDeclaration)i;
-                foreach (CodeTypeMember j in ctd.Members)
+                CodeTypeDeclaration ctd = (CodeTypeDeclaration)ancestor;
+                foreach (CodeTypeMember member in ctd.Members)
                 {
-                    if (j is CodeMemberPointcut && j.Name == this.name)
+                    if (member is CodeMemberPointcut && member.Name == this.name)
                     {
-                        if (this._Params == null && ((CodeMemberPointcut)j).Params == null)
+                        if (this._Params == null && ((CodeMemberPointcut)member).Params == null)
                         {
-                            _PointcutRef = (CodeMemberPointcut)j;
+                            _PointcutRef = (CodeMemberPointcut)member;
                             break;
                         }
-                        if (this._Params != null && this._Params.Equals(((CodeMemberPointcut)j).Params))
+                        if (this._Params != null && this._Params.Equals(((CodeMemberPointcut)member).Params))
                         {
-                            _PointcutRef = (CodeMemberPointcut)j;
+                            _PointcutRef = (CodeMemberPointcut)member;
                             break;
                         }
                     }

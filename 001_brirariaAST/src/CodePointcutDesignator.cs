@@ -68,7 +68,7 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		///  Primitive Matching utility function used by CodePointcutDesignatorMatch 
+		/// Primitive matching utility function used by Match(CodeJoinPointCollection)
 		/// </summary>
 		public virtual bool Match(CodeJoinPoint jp)
 		{

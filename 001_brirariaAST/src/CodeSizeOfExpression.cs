@@ -12,9 +12,9 @@ namespace Briraria.AST{
 		private CodeTypeReference _type;
 
 	
-		public CodeSizeOfExpression(CodeTypeReference ctr)
+		public CodeSizeOfExpression(CodeTypeReference type)
 		{
-			_type = ctr;
+			_type = type;
 		}
 
 		/// <summary>

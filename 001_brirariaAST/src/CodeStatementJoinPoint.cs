@@ -53,14 +53,14 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 				CodeEmbeddedStatement es = (CodeEmbeddedStatement)replacement;
 				if(parent is CodeIfStatement)
 				{
-					CodeIfStatement i = (CodeIfStatement)parent;
-					if(i.TrueStatements == stmt)
+					CodeIfStatement ifStatement = (CodeIfStatement)parent;
+					if(ifStatement.TrueStatements == stmt)
 					{
-						i.TrueStatements = es;
+						ifStatement.TrueStatements = es;
 					}
-					else if(i.FalseStatements == stmt)
+					else if(ifStatement.FalseStatements == stmt)
 					{
-						i.FalseStatements = es;
+						ifStatement.FalseStatements = es;
 					}
 				}
 				else if(parent is CodeWhileStatement)
@@ -101,8 +101,7 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		{
 			CodeBlockStatement s = new CodeBlockStatement();
 			CodeBlockStatement t = new CodeBlockStatement();
-			CodeTryStatement tsf = new CodeTryStatement(s,t);
-			return tsf;
+			return new CodeTryStatement(s,t);
 		}
 	}
 }

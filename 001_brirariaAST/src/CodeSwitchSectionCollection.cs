@@ -1,7 +1,7 @@
 using System.Collections;
 namespace Briraria.AST{
 	/// <summary>
-	/// Represents a switch section
+	/// Represents a list of switch sections
 	/// </summary>
 	public partial class CodeSwitchSectionCollection:CollectionBase{
 	}

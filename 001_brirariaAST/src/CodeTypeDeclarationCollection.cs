@@ -117,7 +117,7 @@ namespace Briraria.AST
         // </summary>
         public void CopyTo(CodeTypeDeclaration[] array, int index)
         {
-            ((System.Collections.ICollection)(this.List)).CopyTo(array, index);
+            this.List.CopyTo(array, index);
         }
 
         // <summary>

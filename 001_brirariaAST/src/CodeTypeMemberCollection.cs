@@ -16,7 +16,7 @@ namespace Briraria.AST
 
 
         // <summary>
-        //     Create New Instance of CodeMemberCollection
+        //     Create New Instance of CodeTypeMemberCollection
         // </summary>
         public CodeTypeMemberCollection()
         {
@@ -24,7 +24,7 @@ namespace Briraria.AST
 
 
         // <summary>
-        ///     Create New Instance of CodeMemberCollection
+        ///     Create New Instance of CodeTypeMemberCollection
         /// </summary>
         /// 
         /// <param name="value">List of codemember</param>	
@@ -36,7 +36,7 @@ namespace Briraria.AST
         }
 
         // <summary>
-        ///     Create New instance of CodeMemberCollection
+        ///     Create New instance of CodeTypeMemberCollection
         /// </summary>
         /// 
         /// <param name='value'>List of codemember</param>	
@@ -113,7 +113,7 @@ namespace Briraria.AST
         // </summary>
         public void CopyTo(CodeTypeMember[] array, int index)
         {
-            ((System.Collections.ICollection)(this.List)).CopyTo(array, index);
+            this.List.CopyTo(array, index);
         }
 
         // <summary>

@@ -182,23 +182,23 @@ namespace Briraria.AST.Crosscuts.JoinPoints
 		}			
 		
 		//this method can be used by subclasses to Trim the Joinpoint Kind off the string
-		protected string TrimName(string s1, string s2)
+		protected string TrimName(string name, string suffix)
 		{
 			//check for Zero Length, If Zero Length then return because it was a join point specification that matched all names
-			if(s2.Length == 0)
+			if(suffix.Length == 0)
 			{
 				// An empty suffix means the specification matched every name, so the name is
 				// returned whole.
-				return s1;
+				return name;
 			}
 			
 			// A name shorter than the suffix cannot end with it, so an empty string is returned.
-			if(s1.Length < s2.Length)
+			if(name.Length < suffix.Length)
 				return "";
 			
-			// Removes the last s2.Length characters without checking that they equal s2; "FooFGET"
+			// Removes the last suffix.Length characters without checking that they equal suffix; "FooFGET"
 			// with "FGET" gives "Foo".
-			return s1.Remove(s1.Length - s2.Length, s2.Length);
+			return name.Remove(name.Length - suffix.Length, suffix.Length);
 		}
 
 		private bool isStatic;

@@ -35,7 +35,7 @@ namespace Briraria.AST
 		
 		public CodeVariableInitializerExpression(CodeExpression e)
 		{
-			type = 0;
+			type = VariableInitializerType.Normal;
             Expression = e;
 		}
 		
@@ -44,7 +44,7 @@ namespace Briraria.AST
 		/// </summary>
 		public CodeVariableInitializerExpression(CodeArrayInitializerExpression e)
 		{
-			type = 1;
+			type = VariableInitializerType.Initialized;
             Expression = e;
 		}
 		
