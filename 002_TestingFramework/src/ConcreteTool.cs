@@ -23,8 +23,8 @@ namespace TestingFramework
         private CodeCoveragePointCollection CoveragePointCollection; // data structure to store the results
         private CodeAspectDeclaration _traceAspect;
 	private CodeMemberAdvice _coverAdvice;
-        private FileStream f = null;
-        private StreamWriter s = null;
+        private FileStream errorStream = null;
+        private StreamWriter errorWriter = null;
        
         public ConcreteTool():base()
         {
@@ -49,8 +49,8 @@ namespace TestingFramework
        	// Parsing must finish before any weaving; on errors Initialize stops and returns -1 before
        	// touching the join points.
        	Environment.Parser.Parse(
-	      (string[])Environment.CommandLineProcessor.Files,
-	      (string[])Environment.CommandLineProcessor.Defines);
+	      Environment.CommandLineProcessor.Files,
+	      Environment.CommandLineProcessor.Defines);
        
        PrintErrorWarning();
 	if (Report.Errors.Count > 0)   return(-1);
@@ -294,7 +294,7 @@ namespace TestingFramework
     {
         try 
 	{
-	    s = OpenErrorFile("error.txt");
+	    errorWriter = OpenErrorFile("error.txt");
         }
         catch(System.IO.IOException e) 
 	{
@@ -310,7 +310,7 @@ namespace TestingFramework
 	    result += error.ToString() + System.Environment.NewLine;
 	}
 
-	s.Write(result);
+	errorWriter.Write(result);
 	CloseErrorFile();
     }
     
@@ -323,32 +323,32 @@ namespace TestingFramework
         try 
 	{
 	    // FileMode.Create truncates an existing file, so each run replaces old errors.
-	    f = new System.IO.FileStream(name, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
-	    s = new System.IO.StreamWriter(f);
+	    errorStream = new System.IO.FileStream(name, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
+	    errorWriter = new System.IO.StreamWriter(errorStream);
         }
 	catch(System.IO.IOException e) 
 	{
 	    try 
 	    {
-		f = new System.IO.FileStream(name, System.IO.FileMode.OpenOrCreate);
-		s = new System.IO.StreamWriter(f);
+		errorStream = new System.IO.FileStream(name, System.IO.FileMode.OpenOrCreate);
+		errorWriter = new System.IO.StreamWriter(errorStream);
 	    }
 	    catch(System.IO.IOException e1) 
 	    {
-		f = new System.IO.FileStream(name, System.IO.FileMode.OpenOrCreate);
-		s = new System.IO.StreamWriter(f);
+		errorStream = new System.IO.FileStream(name, System.IO.FileMode.OpenOrCreate);
+		errorWriter = new System.IO.StreamWriter(errorStream);
 	    }
 	}
-        return s;
+        return errorWriter;
     } 
     
     private void CloseErrorFile() 
     {
 	// Flushes the writer before the stream so buffered text reaches the file before closing.
-	s.Flush();
-	f.Flush();
-	s.Close();
-	f.Close();
+	errorWriter.Flush();
+	errorStream.Flush();
+	errorWriter.Close();
+	errorStream.Close();
     }
   
 
