@@ -55,11 +55,11 @@ namespace Briraria.AST
 
 		public static CodeMemberEvent  Event(string name, MemberAttributes atribs, string fieldType)
 		{
-			CodeMemberEvent method = new CodeMemberEvent();
-			method.Name = name;
-			method.Type = new CodeTypeReference(fieldType);
-			method.Attributes = atribs;
-			return method;
+			CodeMemberEvent memberEvent = new CodeMemberEvent();
+			memberEvent.Name = name;
+			memberEvent.Type = new CodeTypeReference(fieldType);
+			memberEvent.Attributes = atribs;
+			return memberEvent;
 		}
 
 		public static CodeMemberField Field(string Name, MemberAttributes Attributes, string Type)
@@ -271,8 +271,7 @@ namespace Briraria.AST
 		{
 			CodeBlockStatement tryBlock = new CodeBlockStatement();
 			CodeBlockStatement finallyBlock = new CodeBlockStatement();
-			CodeTryStatement tryStmt = new CodeTryStatement(tryBlock, finallyBlock);
-			return tryStmt;
+			return new CodeTryStatement(tryBlock, finallyBlock);
 		}
 
 		/// <summary>
@@ -300,22 +299,22 @@ namespace Briraria.AST
 		#region AddMethodToTypeStuff
 		public static CodeMemberField AddFieldToType(CodeTypeDeclaration Parent, string name, MemberAttributes atribs, string fieldType)
 		{
-			CodeMemberField method = new CodeMemberField();
-			method.Name = name;
-			method.Type = new CodeTypeReference(fieldType);
-			method.Attributes = atribs;
-			Parent.Members.Add(method);
-			return method;
+			CodeMemberField field = new CodeMemberField();
+			field.Name = name;
+			field.Type = new CodeTypeReference(fieldType);
+			field.Attributes = atribs;
+			Parent.Members.Add(field);
+			return field;
 		}
 
 		public static CodeMemberEvent  AddEventToType(CodeTypeDeclaration Parent, string name, MemberAttributes atribs, string fieldType)
 		{
-			CodeMemberEvent method = new CodeMemberEvent();
-			method.Name = name;
-			method.Type = new CodeTypeReference(fieldType);
-			method.Attributes = atribs;
-			Parent.Members.Add(method);
-			return method;
+			CodeMemberEvent memberEvent = new CodeMemberEvent();
+			memberEvent.Name = name;
+			memberEvent.Type = new CodeTypeReference(fieldType);
+			memberEvent.Attributes = atribs;
+			Parent.Members.Add(memberEvent);
+			return memberEvent;
 		}
 
 		public static CodeMemberMethod AddMethodToType(CodeTypeDeclaration Parent, string name, MemberAttributes atribs, CodeParameterDeclarationExpression param)
@@ -519,7 +518,7 @@ namespace Briraria.AST
 		{
 			if(clause.Args.Type == null)
 				return FullName((CodeTryStatement)clause.Parent) + ".catch.Empty";
-			return FullName((CodeTryStatement)clause.Parent) + ".catch." + ((CodeTypeReference)clause.Args.Type).BaseType;
+			return FullName((CodeTryStatement)clause.Parent) + ".catch." + clause.Args.Type.BaseType;
 		}
 
 		/// <summary>
@@ -527,18 +526,17 @@ namespace Briraria.AST
 		/// test the object's type and then combine advice delegates into, or remove them from, the
 		/// join point events.
 		/// </summary>
-		public static void AddOverload(CodeTypeDeclaration _type, PerClassJoinpointMatchCollection Matches, string add, string remove)
+		public static void AddOverload(CodeTypeDeclaration aspect, PerClassJoinpointMatchCollection Matches, string add, string remove)
 		{
 			CodeMemberMethod add_method = ASTFactory.Method(add,"void",MemberAttributes.Public);
 			add_method.Parameters.Add(ASTFactory.Param("obj","System.Object"));
-			_type.Members.Add(add_method);
+			aspect.Members.Add(add_method);
 
 			CodeMemberMethod remove_method = ASTFactory.Method(remove,"void",MemberAttributes.Public);
 			remove_method.Parameters.Add(ASTFactory.Param("obj","System.Object"));
-			_type.Members.Add(remove_method);
+			aspect.Members.Add(remove_method);
 
 			CodeIdentifierExpression obj = new CodeIdentifierExpression("obj");
-			CodeIdentifierExpression casted_obj = new CodeIdentifierExpression("casted_obj");
 
 			CodeExpression ce = new CodeBinaryOperatorExpression(obj,CodeBinaryOperatorType.IdentityEquality,new CodePrimitiveExpression(null));
 			// The same null-guard statement object is added to both the add and remove methods, so
@@ -555,16 +553,14 @@ namespace Briraria.AST
 					throw new ArgumentException(" AddOverload : Illegal parent " + m.Parent + " in per class join point match");
 
 				CodeTypeReference type = new CodeTypeReference(((CodeTypeDeclaration)m.Parent).Name);
-				CodeExpression ce2 = new CodeRelationalExpression(CodeRelationalExpressionType.IS,obj,type);
+				CodeExpression type_test = new CodeRelationalExpression(CodeRelationalExpressionType.IS,obj,type);
 
-				CodeBlockStatement b1 = new CodeBlockStatement();
-				CodeBlockStatement b2 = new CodeBlockStatement();
+				CodeBlockStatement add_block = new CodeBlockStatement();
+				CodeBlockStatement remove_block = new CodeBlockStatement();
 
-				CodeIfStatement if1 = new CodeIfStatement(ce2,b1);
-				add_method.Statements.Add(if1);
+				add_method.Statements.Add(new CodeIfStatement(type_test,add_block));
 
-				CodeIfStatement if2 = new CodeIfStatement(ce2,b2);
-				remove_method.Statements.Add(if2);
+				remove_method.Statements.Add(new CodeIfStatement(type_test,remove_block));
 
 				CodeVariableDeclarationStatement vd = 
 					new CodeVariableDeclarationStatement(
@@ -573,10 +569,10 @@ namespace Briraria.AST
 					new CodeCastExpression(type,obj)
 					);
 
-				b1.Block.Add(vd);
+				add_block.Block.Add(vd);
 				// The same declaration of casted_obj is shared by both blocks, so both bodies
 				// declare a local of the matched type before any event hookup is added.
-				b2.Block.Add(vd);
+				remove_block.Block.Add(vd);
 
 				foreach(IJoinPointMatch jpm in m.Matches)
 				{
@@ -594,7 +590,6 @@ namespace Briraria.AST
 					else
 						obj_event = new CodeIdentifierExpression("casted_obj." + event_name);
 
-					CodeTypeReference adp = new CodeTypeReference("Briraria.Runtime.ADP");
 					CodeExpression[] Parameters = new CodeExpression[2];
 					if(jpm.MatchParams.Count > 0)
 					{
@@ -610,7 +605,7 @@ namespace Briraria.AST
 						for(int i = 0; i < jpm.MatchParams.Count; i++)
 						{
 							CodeExpression[] TempParameters = new CodeExpression[1];
-							string s = ((CodeTypeReference)jpm.MatchParams[i].Type).ToString();
+							string s = jpm.MatchParams[i].Type.ToString();
 							// A parameter type that names a type declaration reachable from the
 							// match parent is replaced by that declaration's qualified name, so
 							// the generated Type.GetType call receives a full name rather than a
@@ -683,10 +678,10 @@ namespace Briraria.AST
 					CodeInvocationExpression add_invoke = new CodeInvocationExpression(fun_add,es);
 					CodeInvocationExpression remove_invoke = new CodeInvocationExpression(fun_remove,es);
 
-					CodeExpressionsStatement a1 = new CodeExpressionsStatement
+					CodeExpressionsStatement add_stmt = new CodeExpressionsStatement
 						(new CodeBinaryOperatorExpression(obj_event,CodeBinaryOperatorType.Assign,add_invoke));
 
-					CodeExpressionsStatement a2 = new CodeExpressionsStatement
+					CodeExpressionsStatement remove_stmt = new CodeExpressionsStatement
 						(new CodeBinaryOperatorExpression(obj_event,CodeBinaryOperatorType.Assign,remove_invoke));
 
 					// Static join points are hooked once per type, in the constructors, and
@@ -694,14 +689,14 @@ namespace Briraria.AST
 					// per-type add and remove bodies against the cast object.
 					if(jpm.JoinPoint.IsStatic)
 					{
-						ASTFactory.AddStatementToConstructors(_type,a1);
-						ASTFactory.AddStatementToDefaultDestructor(_type,a2);
+						ASTFactory.AddStatementToConstructors(aspect,add_stmt);
+						ASTFactory.AddStatementToDefaultDestructor(aspect,remove_stmt);
 					}
 
 					else 
 					{
-						b1.Block.Add(a1);
-						b2.Block.Add(a2);
+						add_block.Block.Add(add_stmt);
+						remove_block.Block.Add(remove_stmt);
 					}
 				}
 					
@@ -711,10 +706,10 @@ namespace Briraria.AST
 
 		public static CodeMemberField MakeJPFactory(CodeTypeDeclaration ctd)
 		{
-			CodePrimitiveExpression parameter_name = new CodePrimitiveExpression(ctd.SourceLocation.FileName);
+			CodePrimitiveExpression file_name = new CodePrimitiveExpression(ctd.SourceLocation.FileName);
 
 			CodeExpression[] exprs = new CodeExpression[]{
-				parameter_name,
+				file_name,
 				MakeSystemGetType(ASTFactory.FullName(ctd))
 			};
 
@@ -737,8 +732,7 @@ namespace Briraria.AST
 				new CodePrimitiveExpression(type_name)
 														 };
 
-			CodeInvocationExpression  exp = new CodeInvocationExpression(new CodeIdentifierExpression("System.Type.GetType"),exprs);
-			return exp;
+			return new CodeInvocationExpression(new CodeIdentifierExpression("System.Type.GetType"),exprs);
 		}
 
 		public static CodeMemberField MakeJPSP(CodeTypeDeclaration ctd, CodeJoinPoint jp)
@@ -763,7 +757,7 @@ namespace Briraria.AST
 				/// </summary>
 				public static void AddStatementToConstructors(CodeTypeDeclaration ctd,CodeStatement stmt)
 				{
-					bool flag = false;
+					bool hasDefaultConstructor = false;
 					CodeConstructor c = new CodeConstructor(ctd);
 
 					foreach(CodeTypeMember m in ctd.Members)
@@ -772,7 +766,7 @@ namespace Briraria.AST
 							CodeConstructor con = (CodeConstructor)m;
 							if(con.Parameters.Count == 0)
 							{
-								flag = true; 
+								hasDefaultConstructor = true; 
 								c = con;
 							}
 							else if(con.ChainedConstructorArgs.Count == 0)
@@ -782,7 +776,7 @@ namespace Briraria.AST
 
 						}
 
-					if(!flag)
+					if(!hasDefaultConstructor)
 					{
 						ctd.Members.Add(c);
 						c.Statements.Add(stmt);
@@ -797,7 +791,7 @@ namespace Briraria.AST
 				/// </summary>
 				public static void AddStatementToDefaultDestructor(CodeTypeDeclaration ctd,CodeStatement stmt)
 				{
-					bool flag = false;
+					bool hasDefaultDestructor = false;
 					CodeDestructor d = new CodeDestructor(ctd);
 
 					foreach(CodeTypeMember m in ctd.Members)
@@ -806,13 +800,13 @@ namespace Briraria.AST
 							CodeDestructor des = (CodeDestructor)m;
 							if(des.Parameters.Count == 0)
 							{
-								flag = true; 
+								hasDefaultDestructor = true; 
 								d = des;
 								break;
 							}
 						}
 
-					if(!flag)
+					if(!hasDefaultDestructor)
 						ctd.Members.Add(d);
 
 					d.Statements.Add(stmt);

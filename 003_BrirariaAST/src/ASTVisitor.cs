@@ -64,11 +64,11 @@ namespace Briraria.AST {
 				}
 			}
 			//Visiting Types in Namespaces
-			IEnumerator itr1 = cns.GetTypeEnumerator();
+			IEnumerator typeItr = cns.GetTypeEnumerator();
 			// A null enumerator means the namespace has no types, and the loop is skipped.
-			if(itr1 != null) {
-				while(itr1.MoveNext()) {
-					CodeTypeDeclaration t = (CodeTypeDeclaration)itr1.Current;
+			if(typeItr != null) {
+				while(typeItr.MoveNext()) {
+					CodeTypeDeclaration t = (CodeTypeDeclaration)typeItr.Current;
 					// The Parent is set before VisitType, so listeners on the type's entry event
 					// can already walk up to the namespace.
 					t.Parent = cns;

@@ -52,13 +52,13 @@ namespace Briraria.AST
         /// </summary>
         public override bool IsValidModifier(MemberAttributes a, bool ClassScope)
         {
-            bool temp = true;
+            bool valid = true;
 
-            MemberAttributes unac = MemberAttributes.Family | MemberAttributes.FamilyAndAssembly | MemberAttributes.Override | MemberAttributes.Private | MemberAttributes.VTableMask;
-            if (!ClassScope) unac |= MemberAttributes.VTable;
-            if ((a & unac) != 0) temp = false;
+            MemberAttributes rejected = MemberAttributes.Family | MemberAttributes.FamilyAndAssembly | MemberAttributes.Override | MemberAttributes.Private | MemberAttributes.VTableMask;
+            if (!ClassScope) rejected |= MemberAttributes.VTable;
+            if ((a & rejected) != 0) valid = false;
 
-            return temp;
+            return valid;
         }
     }
 }

@@ -19,18 +19,18 @@ namespace Briraria.AST
 		}
 	}
     /// <summary>
-    /// CodeFixedPointerDeclaratorCollection
+    /// FixedPointerDeclaratorCollection
     /// </summary>
     public partial class FixedPointerDeclaratorCollection : System.Collections.CollectionBase
     {
         /// <summary>
         /// Add
         /// </summary>
-        /// <param name="fixedpointerdeclarator"></param>
-        public void Add(FixedPointerDeclarator fixedpointerdeclarator)
+        /// <param name="declarator"></param>
+        public void Add(FixedPointerDeclarator declarator)
         {
             // The value is not checked, so a null or a duplicate declarator is accepted as given.
-            List.Add(fixedpointerdeclarator);
+            List.Add(declarator);
         }
         /// <summary>
         /// Remove
@@ -53,7 +53,7 @@ namespace Briraria.AST
         }
     }
     /// <summary>
-    /// CodeFixedPointerDeclarator
+    /// FixedPointerDeclarator
     /// </summary>
     public partial class FixedPointerDeclarator
     {
@@ -66,7 +66,7 @@ namespace Briraria.AST
         /// </summary>
         public CodeExpression Expression;
         /// <summary>
-        /// CodeFixedPointerDeclarator
+        /// FixedPointerDeclarator
         /// </summary>
         public FixedPointerDeclarator(string Identifier, CodeExpression Expression)
         {

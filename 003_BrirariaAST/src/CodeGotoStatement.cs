@@ -36,7 +36,7 @@ namespace Briraria.AST
         public CodeGotoStatement(string Label)
         {
             // Kind 0: only Label is set and Expression stays null.
-            type = 0;
+            type = CodeGotoStatementType.Identifier;
             label = Label;
         }
         /// <summary>
@@ -46,7 +46,7 @@ namespace Briraria.AST
         public CodeGotoStatement(CodeExpression Expression) 
         {
             // Kind 1: only Expression is set and Label stays null.
-            type = 1;
+            type = CodeGotoStatementType.Expression;
             _Expression = Expression;
         }
 
@@ -56,7 +56,7 @@ namespace Briraria.AST
         public CodeGotoStatement() : base()
         {
             // Kind 2: neither Label nor Expression is set.
-            type = 2;
+            type = CodeGotoStatementType.Default;
         }
 
         /// <summary>

@@ -94,18 +94,18 @@ namespace Briraria.AST
 		{
 			base.DeepCopy(o);
 						
-			CodeMemberAction tst = (CodeMemberAction)o;
+			CodeMemberAction copy = (CodeMemberAction)o;
 				
 			if(_Params != null)
 			{
-				tst._Params = new CodeParameterDeclarationExpressionCollection();
+				copy._Params = new CodeParameterDeclarationExpressionCollection();
 			
-				tst._Params.AddRange(_Params);			   
+				copy._Params.AddRange(_Params);			   
 			}
 		
-			tst.Pointcuts = _Pointcuts;
+			copy.Pointcuts = _Pointcuts;
 		
-			return tst;	
+			return copy;	
 		}
 		#endregion
 		

@@ -171,7 +171,7 @@ namespace Briraria.AST
 			{
 				// Unlike the action's version, this stops at the root namespace and does not add
 				// its name.
-				if(p is CodeNamespace && (CodeNamespace)p != CodeNamespace.Root)
+				if(p is CodeNamespace && p != CodeNamespace.Root)
 					list.Add(((CodeNamespace)p).Name);
 				else
 				if(p is CodeTypeMember)

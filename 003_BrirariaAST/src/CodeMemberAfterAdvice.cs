@@ -81,24 +81,18 @@ namespace Briraria.AST
                         }
                     }
 
-                    CodeIdentifierExpression tjp = new CodeIdentifierExpression(jp.ThisJoinPoint.Name);
-                    exprCol.Add(tjp);
+                    exprCol.Add(new CodeIdentifierExpression(jp.ThisJoinPoint.Name));
 
-                    CodeIdentifierExpression expr = new CodeIdentifierExpression(fullName + ".aspectInstance." + Name);
-                    CodeInvocationExpression invoke_expr = new CodeInvocationExpression(expr, exprCol);
+                    CodeInvocationExpression invoke_expr = new CodeInvocationExpression(new CodeIdentifierExpression(fullName + ".aspectInstance." + Name), exprCol);
 
                     // A static join point has no aspectInstance in scope, so the call goes through
                     // AspectOf() instead.
                     if (jp.IsStatic)
                     {
-                        CodeIdentifierExpression call_name = new CodeIdentifierExpression(fullName + ".AspectOf()." + Name);
-                        invoke_expr.Expression = call_name;
+                        invoke_expr.Expression = new CodeIdentifierExpression(fullName + ".AspectOf()." + Name);
                     }
 
-                    CodeExpressionsStatement expr_stmt = new CodeExpressionsStatement(invoke_expr);
-                     
-
-                    jp.AfterStatements.Add(expr_stmt);
+                    jp.AfterStatements.Add(new CodeExpressionsStatement(invoke_expr));
                 }
             }
         }

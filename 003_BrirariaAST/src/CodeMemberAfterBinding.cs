@@ -73,8 +73,7 @@ namespace Briraria.AST
                             case CodeParameterBindingType.THISJOINPOINT:
                                 // Unlike after advice, the join point is passed here at its bound
                                 // position.
-                                CodeIdentifierExpression tjp = new CodeIdentifierExpression(jp.ThisJoinPoint.Name);
-                                exprCol.Add(tjp);
+                                exprCol.Add(new CodeIdentifierExpression(jp.ThisJoinPoint.Name));
                                 break;
                             case CodeParameterBindingType.AROUNDPTR:
                                 Report.Error(-236, SourceLocation.FileName, SourceLocation.LineNumber, "An after binding can not expose around pointer.");
@@ -83,11 +82,9 @@ namespace Briraria.AST
                     }
 
                     // The call always goes through aspectInstance, even for static join points.
-                    CodeIdentifierExpression expr = new CodeIdentifierExpression(fullName + ".aspectInstance." + this.Method);
-                    CodeInvocationExpression invoke_expr = new CodeInvocationExpression(expr, exprCol);
-                    CodeExpressionsStatement expr_stmt = new CodeExpressionsStatement(invoke_expr);
+                    CodeInvocationExpression invoke_expr = new CodeInvocationExpression(new CodeIdentifierExpression(fullName + ".aspectInstance." + this.Method), exprCol);
 
-                    jp.AfterStatements.Add(expr_stmt);
+                    jp.AfterStatements.Add(new CodeExpressionsStatement(invoke_expr));
                 }
 			}
 		}

@@ -34,7 +34,7 @@ namespace Briraria.AST
         private CodeTypeDeclarationCollection types;
 
 
-        private CodeNamespace parent
+        private CodeNamespace ParentNamespace
         {
             get
             {
@@ -51,7 +51,7 @@ namespace Briraria.AST
         }
 
         /// <summary>
-        /// Only another namespace or null is accepted, which keeps the casts in parent, GetAlias
+        /// Only another namespace or null is accepted, which keeps the casts in ParentNamespace, GetAlias
         /// and CodeNamespaceImport.Resolve valid.
         /// </summary>
         public override CodeObject Parent

@@ -76,7 +76,7 @@ namespace Briraria.AST
 
         public void CopyTo(CodeNamespace[] array, int index)
         {
-            ((ICollection)(List)).CopyTo(array, index);
+            List.CopyTo(array, index);
         }
 
         public int IndexOf(CodeNamespace value)

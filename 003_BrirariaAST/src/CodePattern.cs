@@ -127,13 +127,13 @@ namespace Briraria.AST
                 return s;
 
             // "A.B.C" gives "A". A name without a dot comes back whole.
-            int S = s.Length;
+            int length = s.Length;
             int c = 0;
-            for (; c < S && s[c] != '.'; c++) ;
+            for (; c < length && s[c] != '.'; c++) ;
 
             string r = "";
 
-            if (c < S)
+            if (c < length)
                 r = s.Substring(0, c);
             else
                 r = s;

@@ -51,7 +51,7 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets user data.
+		/// Gets the user data.
 		/// </summary>
 		public IDictionary UserData 
 		{
@@ -74,7 +74,7 @@ namespace Briraria.AST
 		}
 
 		/// <summary>
-		/// Gets or sets the location in source code this code object represnets.
+		/// Gets the location in source code this code object represents.
 		/// </summary>
 		public virtual CodeLinePragma SourceLocation
 		{

@@ -26,22 +26,22 @@ namespace Briraria.AST
 		/// <summary>
 		/// Kind 0: try with catch clauses only, so FinallyBlock stays null.
 		/// </summary>
-		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection c) 
+		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection catchClauses) 
 		{
-			catchclausecollection=c;
+			catchclausecollection=catchClauses;
 			this.Block = Block;
-			type = 0;
+			type = CodeTryStatementType.CatchOnly;
 		}
 		
 		/// <summary>
 		/// Kind 1: try with catch clauses and a finally block.
 		/// </summary>
-		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection c, CodeBlockStatement FinallyBlock) 
+		public CodeTryStatement(CodeBlockStatement Block, CatchClauseCollection catchClauses, CodeBlockStatement FinallyBlock) 
 		{
-			catchclausecollection=c;
+			catchclausecollection=catchClauses;
 			this.Block = Block;
 			this.FinallyBlock = FinallyBlock;
-			type = 1;
+			type = CodeTryStatementType.Full;
 		}
 		
 		/// <summary>
@@ -51,7 +51,7 @@ namespace Briraria.AST
 		{
 			this.Block = Block;
 			this.FinallyBlock = FinallyBlock;
-			type = 2;
+			type = CodeTryStatementType.FinallyOnly;
 		}
 		
 		/// <summary>
