@@ -10,12 +10,12 @@ namespace Briraria.CodeGeneration {
   public class CodeGenerator {
     #region Properties
     #region Debug
-    private bool CodeGenerator_Debug;
+    private bool debug;
 
     public bool Debug {
-      get { return CodeGenerator_Debug; }
+      get { return debug; }
       set {
-        CodeGenerator_Debug = value;
+        debug = value;
         cg.Debug = value;
       }
     }
@@ -30,57 +30,57 @@ namespace Briraria.CodeGeneration {
     #region Methods
     public virtual void Generate(CodeCompileUnitCollection ccuc, FileInfoCollection files) {
 
-      IEnumerator ccuce = ccuc.GetEnumerator();
-      IEnumerator fe = files.GetEnumerator();
+      IEnumerator unitEnumerator = ccuc.GetEnumerator();
+      IEnumerator fileEnumerator = files.GetEnumerator();
       // Pairs units and files by position and stops at the shorter list, so extra units or files
       // are silently skipped.
-      while (ccuce.MoveNext() && fe.MoveNext()) {
+      while (unitEnumerator.MoveNext() && fileEnumerator.MoveNext()) {
 
         StringBuilder sb = new StringBuilder();
 
-        TextWriter tw1 = new StringWriter(sb);
+        TextWriter debugWriter = new StringWriter(sb);
 
         FileStream target;
         // The output keeps the source file's name but goes into an Eoswrkdir subfolder of the
         // source file's directory.
-        String procpacktarget = Path.Combine(((FileInfo) (fe.Current)).DirectoryName, "Eoswrkdir", ((FileInfo) (fe.Current)).Name);
+        String targetPath = Path.Combine(((FileInfo) (fileEnumerator.Current)).DirectoryName, "Eoswrkdir", ((FileInfo) (fileEnumerator.Current)).Name);
         try {
           target =
-            File.Open(procpacktarget,
+            File.Open(targetPath,
                       FileMode.Create,
                       FileAccess.ReadWrite,
                       FileShare.ReadWrite);
 
         } catch (DirectoryNotFoundException) {
-          DirectoryInfo direc = new DirectoryInfo(((FileInfo) fe.Current).Directory.ToString());
+          DirectoryInfo sourceDirectory = new DirectoryInfo(((FileInfo) fileEnumerator.Current).Directory.ToString());
           try {
             // An IOException here is only printed; the retry below then throws if the folder still
             // does not exist.
-            direc.CreateSubdirectory("Eoswrkdir");
+            sourceDirectory.CreateSubdirectory("Eoswrkdir");
           } catch (System.IO.IOException e) {
             Console.WriteLine(e.Message);
           }
 
           target =
-            File.Open(procpacktarget,
+            File.Open(targetPath,
                       FileMode.Create,
                       FileAccess.ReadWrite,
                       FileShare.ReadWrite);
         }
-        StreamWriter tw2 = new StreamWriter(target);
+        StreamWriter fileWriter = new StreamWriter(target);
 
         // The debug copy is generated into a separate in-memory writer, so the unit is generated
         // twice when debugging.
-        if (CodeGenerator_Debug) cg.GenerateCodeFromCompileUnit((CodeCompileUnit) ccuce.Current, tw1);
-        if (CodeGenerator_Debug)
+        if (debug) cg.GenerateCodeFromCompileUnit((CodeCompileUnit) unitEnumerator.Current, debugWriter);
+        if (debug)
           Console.WriteLine("Briraria generated weaved code: " +
                             Environment.NewLine + sb.ToString());
 
-        cg.GenerateCodeFromCompileUnit((CodeCompileUnit) ccuce.Current, tw2);
+        cg.GenerateCodeFromCompileUnit((CodeCompileUnit) unitEnumerator.Current, fileWriter);
 
         // The StreamWriter buffers, so it must be flushed before the stream is closed or the tail
         // of the code is lost.
-        tw2.Flush();
+        fileWriter.Flush();
         target.Flush();
         target.Close();
       }
@@ -88,7 +88,7 @@ namespace Briraria.CodeGeneration {
     #endregion
 
     public CodeGenerator() {
-      this.CodeGenerator_Debug = false;
+      this.debug = false;
       cg = new BrirariaCodeGenerator();
       cg.Pragma = false;
     }
