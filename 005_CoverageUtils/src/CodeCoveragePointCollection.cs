@@ -17,7 +17,7 @@ namespace CoverageUtils{
 		// Check if collection contains a joinpoint
 		public CodeCoveragePoint Contains(String joinpoint){
 			if(base.Contains(joinpoint)) {
-				return (CodeCoveragePoint) this[ (Object) joinpoint];
+				return (CodeCoveragePoint) this[joinpoint];
 			}
             return null;
 		}

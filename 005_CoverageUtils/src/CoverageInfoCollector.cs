@@ -59,7 +59,7 @@ namespace CoverageUtils
 				if( ((CodeCoveragePoint) enumerator.Value).value > 0){
 					covered++;
 				}
-				writer.WriteLine(((string) enumerator.Key)+":"+((CodeCoveragePoint) enumerator.Value).value);		    	    
+				writer.WriteLine(enumerator.Key+":"+((CodeCoveragePoint) enumerator.Value).value);		    	    
 			}
 			// Counts points with at least one hit; an empty collection gives 0/0, which is NaN for
 			// doubles. Example: 3 of 4 hit gives 75.
