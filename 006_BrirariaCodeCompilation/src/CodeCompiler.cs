@@ -85,24 +85,24 @@ namespace Briraria.CodeCompilation
 		/// to create the results.
 		/// </summary>
 		/// <param name="options">CompilerParameters</param>
-		/// <param name="ea">An array of CodeCompileUnits</param>
+		/// <param name="compileUnits">An array of CodeCompileUnits</param>
 		/// <returns>A CompilerResults that can be queried for a variety
 		/// of information, including the path to the assembly,
 		/// the errors generated when compiling the input.
 		/// </returns>
 		public CompilerResults CompileAssemblyFromDomBatch(CompilerParameters options,
-			CodeCompileUnit[] ea)
+			CodeCompileUnit[] compileUnits)
 		{
-			string[] fileNames = new string[ea.Length];
+			string[] fileNames = new string[compileUnits.Length];
 			Hashtable unitsByGeneratedFileName = new Hashtable();
-			// Indexes fileNames in step with ea, so it is advanced once per unit at the end of the
+			// Indexes fileNames in step with compileUnits, so it is advanced once per unit at the end of the
 			// loop body.
 			int i=0; // beware: must be modified at the end of this function
 			
 			// create temp files for each input
-			BrirariaCodeGenerator eg = new BrirariaCodeGenerator();
-			eg.Pragma = true;
-			foreach (CodeCompileUnit ccu in ea)
+			BrirariaCodeGenerator generator = new BrirariaCodeGenerator();
+			generator.Pragma = true;
+			foreach (CodeCompileUnit ccu in compileUnits)
 			{
 				// get filename
 				string fn = System.IO.Path.GetTempFileName();
@@ -119,7 +119,7 @@ namespace Briraria.CodeCompilation
 				// generate briraria source to file
 				FileStream fs = new FileStream(fileNames[i],FileMode.Create);
 				StreamWriter w = new StreamWriter(fs);
-				eg.GenerateCodeFromCompileUnit (ccu, w);
+				generator.GenerateCodeFromCompileUnit (ccu, w);
 				w.Close();
 				fs.Close();
 				i++;
@@ -156,7 +156,7 @@ namespace Briraria.CodeCompilation
 		/// and returns a CompilerResults. This method is
 		/// an overlay of the batch method in CSharpCodeProvider
 		/// that overlays CodeCompilerUnits that originated in
-		/// .eo files on top of the path names for .cs files.
+		/// Briraria source files on top of the path names for .cs files.
 		/// </summary>
 		/// <param name="options"></param>
 		/// <param name="fileNames"></param>
@@ -174,11 +174,11 @@ namespace Briraria.CodeCompilation
 				throw new ArgumentNullException("fileNames");
 			}
 
-			// fi is a cs file with #line's overlaid on top of it.
+			// Each file is a cs file with #line's overlaid on top of it.
 			CSharpCodeProvider provider=new CSharpCodeProvider();
 
-			ICodeCompiler _compiler = provider.CreateCompiler();
-			return _compiler.CompileAssemblyFromFileBatch(options, fileNames);
+			ICodeCompiler compiler = provider.CreateCompiler();
+			return compiler.CompileAssemblyFromFileBatch(options, fileNames);
 		}
 
 		/// <summary>
