@@ -39,7 +39,7 @@ namespace Briraria.Weaver {
 		// VisiteOnlyTypes
 		protected void FirstPass() {
 			intc = new IntroductionCollector(IntroductionCollection);
-			DeclareCollector dc1 = new DeclareCollector(DeclareCollection);
+			DeclareCollector dc = new DeclareCollector(DeclareCollection);
 			VisitOnlyTypes();
 		}
 	
