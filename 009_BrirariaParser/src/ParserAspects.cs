@@ -228,7 +228,7 @@ namespace Briraria.Parser
 				{
 					CodePointcutDesignator designator = ParseDesignator();
 					if (designator == null)
-						return Faulty();
+						return SkipFaultyPointcut();
 					expression = new CodePointcutExpression(left, type, designator);
 					designator.Parent = expression;
 				}
@@ -264,7 +264,7 @@ namespace Briraria.Parser
 			{
 				CodePointcutDesignator designator = ParseDesignator();
 				if (designator == null)
-					return Faulty();
+					return SkipFaultyPointcut();
 				expression = new CodePointcutExpression(designator);
 				designator.Parent = expression;
 			}
@@ -276,7 +276,7 @@ namespace Briraria.Parser
 		/// After an error in a pointcut: an empty expression (matching nothing) in place of the
 		/// expression being parsed, the rest of the pointcut skipped up to its ';', '{' or ':'.
 		/// </summary>
-		private CodePointcutExpression Faulty()
+		private CodePointcutExpression SkipFaultyPointcut()
 		{
 			int depth = 0;
 			while (Current.Kind != TokenKind.EOF && !Is(";") && !Is("{") && !Is("}") && !(depth == 0 && (Is(":") || Is(")"))))
@@ -491,8 +491,7 @@ namespace Briraria.Parser
 				return null;
 			}
 			position += 4;
-			CodeMethodPattern pattern = new CodeMethodPattern(modifiers, returnType, names, null);
-			return (CodeMethodPattern)SetPattern(pattern, first);
+			return (CodeMethodPattern)SetPattern(new CodeMethodPattern(modifiers, returnType, names, null), first);
 		}
 
 		/// <summary>

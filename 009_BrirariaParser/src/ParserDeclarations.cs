@@ -525,15 +525,15 @@ namespace Briraria.Parser
 					member.Parent = parent;
 					members.Add(member);
 				}
-				else if (lastMember != null)
+				else if (lastMembers != null)
 				{
-					foreach (CodeTypeMember m in lastMember)
+					foreach (CodeTypeMember m in lastMembers)
 					{
 						m.Parent = parent;
 						members.Add(m);
 					}
 				}
-				lastMember = null;
+				lastMembers = null;
 				if (position == start)
 				{
 					Error(1519, Current, "Invalid token '" + Current + "' in class, struct, or interface member declaration");
@@ -545,10 +545,10 @@ namespace Briraria.Parser
 		/// <summary>
 		/// Members of a declaration making several (fields, events); ParseMember then returns null.
 		/// </summary>
-		private ArrayList lastMember;
+		private ArrayList lastMembers;
 
 		/// <summary>
-		/// Parses one member of a type; returns it, or null when it made several (in lastMember) or
+		/// Parses one member of a type; returns it, or null when it made several (in lastMembers) or
 		/// none (after an error).
 		/// </summary>
 		private CodeTypeMember ParseMember(CodeTypeDeclaration type)
@@ -563,7 +563,7 @@ namespace Briraria.Parser
 			if (ParseAspectMember(type, attributes, modifiers, start, out member))
 				return member;
 			if (Is("const"))
-				return ParseFields(type, attributes, modifiers, start);
+				return ParseConstants(type, attributes, modifiers, start);
 			if (Is("event"))
 				return ParseEvent(type, attributes, modifiers, start);
 			if (Is("~"))
@@ -621,7 +621,7 @@ namespace Briraria.Parser
 		/// <summary>
 		/// Parses "const T a = e, b = f;" at const.
 		/// </summary>
-		private CodeTypeMember ParseFields(CodeTypeDeclaration type, CodeAttributeDeclarationCollection attributes, MemberAttributes modifiers, Token start)
+		private CodeTypeMember ParseConstants(CodeTypeDeclaration type, CodeAttributeDeclarationCollection attributes, MemberAttributes modifiers, Token start)
 		{
 			Next();
 			CodeTypeReference memberType = ParseType();
@@ -672,13 +672,13 @@ namespace Briraria.Parser
 		}
 
 		/// <summary>
-		/// Returns the single member of a list, or null with the list in lastMember.
+		/// Returns the single member of a list, or null with the list in lastMembers.
 		/// </summary>
 		private CodeTypeMember Several(ArrayList members)
 		{
 			if (members.Count == 1)
 				return (CodeTypeMember)members[0];
-			lastMember = members;
+			lastMembers = members;
 			return null;
 		}
 

@@ -200,7 +200,7 @@ namespace Briraria.Parser
 				}
 				else
 					declarator = new CodeIdentifierExpression(identifier);
-				At((CodeExpression)declarator, name).Parent = declarators;
+				At(declarator, name).Parent = declarators;
 				declarators.Add(declarator);
 			}
 			while (Accept(","));
