@@ -20,8 +20,8 @@ namespace Briraria.Weaver {
 		protected CodeTypeMemberCollection DeclareCollection;
 		protected CodeTypeMemberCollection ActionCollection;
 
-		private FileStream f;
-		private StreamWriter s;
+		private FileStream joinPointStream;
+		private StreamWriter joinPointWriter;
 
 		private string JoinPointOutputFile;
 		
@@ -74,7 +74,7 @@ namespace Briraria.Weaver {
 			// needed weaving; without one, join points are woven and nothing is recorded.
 			if(JoinPointOutputFile != null) {
 				try {
-					s = OpenJoinPointFile(JoinPointOutputFile);
+					joinPointWriter = OpenJoinPointFile(JoinPointOutputFile);
 				}
 				catch (IOException e) {
 					Console.WriteLine(e.Message);
@@ -88,7 +88,7 @@ namespace Briraria.Weaver {
 					CodeJoinPoint cjp = (CodeJoinPoint)JoinPointEnumerator.Current;
 					cjp.Weave();
 					if(cjp.IsWeavingRequired)
-						s.WriteLine(cjp.Name);
+						joinPointWriter.WriteLine(cjp.Name);
 				}
 				CloseJoinPointFile();
 			}
@@ -104,29 +104,29 @@ namespace Briraria.Weaver {
 			try {
 				// Create truncates any earlier list, and FileShare.ReadWrite lets other processes
 				// keep the file open while it is written.
-				f = new FileStream(name, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-				s = new StreamWriter(f);
+				joinPointStream = new FileStream(name, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+				joinPointWriter = new StreamWriter(joinPointStream);
 			}
 			catch(IOException) {
 				try {
-					f = new FileStream(name, FileMode.OpenOrCreate);
-					s = new StreamWriter(f);
+					joinPointStream = new FileStream(name, FileMode.OpenOrCreate);
+					joinPointWriter = new StreamWriter(joinPointStream);
 				}
 				catch(IOException) {
-					f = new FileStream(name, FileMode.OpenOrCreate);
-					s = new StreamWriter(f);
+					joinPointStream = new FileStream(name, FileMode.OpenOrCreate);
+					joinPointWriter = new StreamWriter(joinPointStream);
 				}
 			}
-			return s;
+			return joinPointWriter;
 		}
 	
 		private void CloseJoinPointFile() {
 			// The writer is flushed before the stream so buffered names reach the file before
 			// either is closed.
-			s.Flush();
-			f.Flush();
-			s.Close();
-			f.Close();
+			joinPointWriter.Flush();
+			joinPointStream.Flush();
+			joinPointWriter.Close();
+			joinPointStream.Close();
 		}
 	
 		/// <summary>
