@@ -2,6 +2,9 @@ namespace Briraria.AST {
 	using System;
 	using System.Runtime.InteropServices;
 
+	/// <summary>
+	/// Both argument lists are created on first read, so callers add to them in place.
+	/// </summary>
 	[
 	Serializable (),
 	ClassInterface(ClassInterfaceType.AutoDispatch),

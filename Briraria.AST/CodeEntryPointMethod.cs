@@ -5,6 +5,7 @@ namespace Briraria.AST {
 	
 	/// <summary>
 	/// Adds no members, so only its type sets it apart from CodeMemberMethod.
+	/// Adds nothing to CodeMemberMethod; only the type tells the two apart.
 	/// </summary>
 	[
 	Serializable (),

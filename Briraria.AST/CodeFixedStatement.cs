@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeFixedStatement
+	/// Holds no members of its own; the declarators live in the collection types below.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
@@ -18,6 +19,7 @@ namespace Briraria.AST
 		{
 		}
 	}
+    //-------------	FixedPointerDeclaratorCollection
     /// <summary>
     /// FixedPointerDeclaratorCollection
     /// </summary>
@@ -52,6 +54,7 @@ namespace Briraria.AST
             }
         }
     }
+    //-------------------------------	FixedPointerDeclarator
     /// <summary>
     /// FixedPointerDeclarator
     /// </summary>

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// A foreach statement in C#.
+	/// All four parts are null after the parameterless constructor.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

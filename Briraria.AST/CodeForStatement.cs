@@ -5,6 +5,8 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// For Statement in C#.
+	/// The initializer is held in one of two forms: an expression list or a local variable
+	/// declaration.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeGetAccessorDeclaration
+	/// Holds no members of its own; only the type sets it apart from other accessors.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

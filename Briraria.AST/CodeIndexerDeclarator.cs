@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// class CodeIndexerDeclarator
+	/// Identifier is null when the first constructor is used.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

@@ -2,6 +2,9 @@ namespace Briraria.AST {
 	using System;
 	using System.Runtime.InteropServices;
 
+	/// <summary>
+	/// <para>Represents an operator declaration.</para>
+	/// </summary>
 	[
 	Serializable (),
 	ClassInterface(ClassInterfaceType.AutoDispatch),

@@ -4,6 +4,10 @@ namespace Briraria.AST
     using System.Collections;
     using System.Runtime.InteropServices;
 
+    /// <summary>
+    /// <para>Represents a collection of <see cref='CodeNamespace'/>
+    /// objects.</para>
+    /// </summary>
     [
     Serializable(),
     ClassInterface(ClassInterfaceType.AutoDispatch),

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeRemoveAccessorDeclaration
+	/// Represents a declaration for a event remove accessor.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
     /// <summary>
     /// CodeReturnStatement
+    /// Represents a return statement.
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true), Serializable]

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// Base class for selection statements.
+	/// Common base for the selection nodes; it adds no members of its own.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

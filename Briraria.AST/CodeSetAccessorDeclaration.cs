@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// class CodeSetAccessorDeclaration
+	/// Represents a declaration for a property set accessor.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

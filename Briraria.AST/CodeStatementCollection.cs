@@ -7,6 +7,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// Represnets a collection of statements.
+	/// Codestatement Collection
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

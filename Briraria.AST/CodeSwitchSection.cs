@@ -2,6 +2,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeSwitchSectionCollection
+	/// Represents a list of switch sections
 	/// </summary>
 	public partial class CodeSwitchSectionCollection : System.Collections.CollectionBase 
 	{
@@ -32,6 +33,7 @@ namespace Briraria.AST
 
 	/// <summary>
 	/// CodeSwitchSection
+	/// Pairs one set of case labels with the statements they share. Both are null until assigned.
 	/// </summary>
 	public partial class CodeSwitchSection: CodeObjectBase
 	{
@@ -78,6 +80,7 @@ namespace Briraria.AST
 
 	/// <summary>
 	/// CodeSwitchLabelCollection
+	/// Represents a list of switch labels
 	/// </summary>
 	public partial class CodeSwitchLabelCollection : System.Collections.CollectionBase 
 	{

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeSwitchStatemnet
+	/// Represents a "switch .. case" statement.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
     /// <summary>
     /// CodeThrowStatement
+    /// Represents a throw statement.
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true), Serializable]

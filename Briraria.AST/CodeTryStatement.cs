@@ -6,6 +6,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeTryStatement
+	/// Represents a try..catch..finally block statement
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
@@ -124,6 +125,7 @@ namespace Briraria.AST
 	
 	/// <summary>
 	/// CatchClauseCollection
+	/// Represents a CatchClauseCollection
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
@@ -156,6 +158,7 @@ namespace Briraria.AST
 
 	/// <summary>
 	/// class CatchClause
+	/// Represents a Catch Clause.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]
@@ -206,6 +209,8 @@ namespace Briraria.AST
 	
 	/// <summary>
 	/// class CatchArgs
+	/// Holds the caught type and the variable name of a catch clause. Both are null after the
+	/// parameterless constructor.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

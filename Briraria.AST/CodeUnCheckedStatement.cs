@@ -5,6 +5,7 @@ namespace Briraria.AST
 {
 	/// <summary>
 	/// CodeUnCheckedStatement
+	/// Statement form of unchecked, which wraps a whole block instead of one expression.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[ComVisible(true), Serializable]

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Briraria.AST
 {
+	/// <include file='doc\CodeWhileStatement.uex' path='docs/doc[@for="CodeWhileStatement"]/*' />
 	/// <summary>
 	/// While Statement in C#
 	/// </summary>

@@ -1,8 +1,0 @@
-using System;
-using System.Runtime.InteropServices;
-
-namespace Briraria.AST
-{
-    public partial class CodeDestructor : CodeMemberMethod {
-    }
-}

@@ -1,7 +1,0 @@
-using System;
-using System.Runtime.InteropServices;
-
-namespace Briraria.AST {
-	public partial class CodeLockStatement : CodeEmbeddedStatement {
-	}
-}

@@ -1,6 +1,0 @@
-namespace Briraria.AST.Crosscuts.JoinPoints
-{
-	public partial class CodeObjectInitializationJoinPoint
-	{
-	}
-}
