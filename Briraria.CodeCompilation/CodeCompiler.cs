@@ -95,8 +95,8 @@ namespace Briraria.CodeCompilation
 		{
 			string[] fileNames = new string[compileUnits.Length];
 			Hashtable unitsByGeneratedFileName = new Hashtable();
-			// Indexes fileNames in step with compileUnits, so it is advanced once per unit at the end of the
-			// loop body.
+			// Indexes fileNames in step with compileUnits, so it is advanced once per unit at the end
+			// of the loop body.
 			int i=0; // beware: must be modified at the end of this function
 			
 			// create temp files for each input
